@@ -629,7 +629,7 @@ public partial class adminZ_MWebLh_PlTm : System.Web.UI.Page
                     double lPlNumber;
                     if (!double.TryParse(TmPl, NumberStyles.Float, CultureInfo.InvariantCulture, out lPlNumber))
                     {
-                        return false;
+                        throw new FormatException("赔率格式错误：" + TmPl);
                     }
                     if (lPlAValue == "0")
                     {
