@@ -796,9 +796,9 @@ public partial class adminZ_MWebLh_PlLM : System.Web.UI.Page
             myCommand.Parameters.AddWithValue("@cono", Convert.ToString(Session["CoNo"]));
             if (myCommand.ExecuteNonQuery() > 0)
             {
-                TmTypeStopStr = "1";
+                // The step is the one tmplshow uses: 0.1 for classes 25, 38, 39 and 43 to 48, else 1.
+                TmTypeStopStr = Array.IndexOf(new string[] { "25", "38", "39", "43", "44", "45", "46", "47", "48" }, tmClassId) >= 0 ? "0.1" : "1";
 
-                // The step passed here is always "1", whatever the class.
                 plValueBrowse(AdminLevel, TmCaption + "A", AStop, TmPl, TmTypeStopStr);
             }
 
