@@ -24,16 +24,11 @@ public class PlBallTests : IClassFixture<Site>
         var agent = site.SignIn("agent", "agent123");
         agent.Get(Page + "LA&pct=0");
         Assert.Contains("<td class=\"show_Pl\">5.6</td>", agent.Html);
-        site.Sql("UPDATE tmwin SET TmStop = 'stop' WHERE tmwinno = 2026140");
-        try
+        site.WhileDrawStopped(() =>
         {
             agent.Get(Page + "LA&pct=0");
             Assert.DoesNotContain("id=\"glist_table\"", agent.Html);
-        }
-        finally
-        {
-            site.Sql("UPDATE tmwin SET TmStop = 'play' WHERE tmwinno = 2026140");
-        }
+        });
     }
 
     [Fact]

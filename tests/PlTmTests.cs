@@ -40,6 +40,7 @@ public class PlTmTests : IClassFixture<Site>
         Assert.Equal("1.88", admin.Odds("TmOdd"));
         Assert.Equal("-2", admin.Offset("TmPlC01"));
         Assert.Equal("-0.5", admin.Offset("TmPlB41"));
+        Assert.Contains("<a href=\"PlYxWs.aspx?ltype=LC&amp;pct=0\">", admin.Html);
         Assert.Equal("2/300", admin.Stakes("07"));
         Assert.Equal("1/50", admin.Stakes("TmOdd"));
         Assert.Equal("0", admin.Stakes("08"));
@@ -136,17 +137,12 @@ public class PlTmTests : IClassFixture<Site>
         agent.SaveOdds(Page + "LA&pct=0", "01@13$45;#");
         Assert.Equal("40.0", site.Sql("SELECT TmTypePl FROM tmtype WHERE tmClassId = '01' AND TmTypeCaption = '13'"));
 
-        site.Sql("UPDATE tmwin SET TmStop = 'stop' WHERE tmwinno = 2026140");
-        try
+        site.WhileDrawStopped(() =>
         {
             agent.Get(Page + "LA&pct=0");
             Assert.DoesNotContain("id=\"glist_table\"", agent.Html);
             var admin = site.SignIn("admin", "admin123");
             Assert.Contains("id=\"glist_table\"", admin.Html);
-        }
-        finally
-        {
-            site.Sql("UPDATE tmwin SET TmStop = 'play' WHERE tmwinno = 2026140");
-        }
+        });
     }
 }

@@ -22,18 +22,13 @@ public class PlYxWsTests : IClassFixture<Site>
         Assert.Equal("1/65", admin.Stakes("yx1"));
         Assert.Equal("1/75", admin.Stakes("ws0"));
 
-        site.Sql("UPDATE tmwin SET TmStop = 'stop' WHERE tmwinno = 2026140");
-        try
+        site.WhileDrawStopped(() =>
         {
             var agent = site.SignIn("agent", "agent123");
             agent.Get(Page + "LA&pct=0");
             Assert.DoesNotContain("id=\"glist_table\"", agent.Html);
             Assert.DoesNotContain("id=\"TableA\"", agent.Html);
-        }
-        finally
-        {
-            site.Sql("UPDATE tmwin SET TmStop = 'play' WHERE tmwinno = 2026140");
-        }
+        });
     }
 
     [Fact]

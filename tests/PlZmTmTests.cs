@@ -22,17 +22,12 @@ public class PlZmTmTests : IClassFixture<Site>
         Assert.Equal("1/25", admin.Stakes("F07"));
         Assert.Equal("-1.5", admin.Offset("TmPlB31"));
 
-        site.Sql("UPDATE tmwin SET TmStop = 'stop' WHERE tmwinno = 2026140");
-        try
+        site.WhileDrawStopped(() =>
         {
             var agent = site.SignIn("agent", "agent123");
             agent.Get(Page + "LA&pct=0");
             Assert.DoesNotContain("id=\"glist_table", agent.Html);
-        }
-        finally
-        {
-            site.Sql("UPDATE tmwin SET TmStop = 'play' WHERE tmwinno = 2026140");
-        }
+        });
     }
 
     [Fact]

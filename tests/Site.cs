@@ -68,6 +68,14 @@ public sealed class Site : IDisposable
         return output;
     }
 
+    // Runs a check while the current draw is not in play.
+    public void WhileDrawStopped(Action check)
+    {
+        Sql("UPDATE tmwin SET TmStop = 'stop' WHERE tmwinno = 2026140");
+        try { check(); }
+        finally { Sql("UPDATE tmwin SET TmStop = 'play' WHERE tmwinno = 2026140"); }
+    }
+
     public void Dispose()
     {
         try { server.Kill(true); server.WaitForExit(); } catch (InvalidOperationException) { }
