@@ -32,6 +32,7 @@ http {
     listen 127.0.0.1:$port;
     root $site;
     location = / { return 302 /Login.aspx; }
+    location ~ ^/(bin|App_Data)/ { return 404; }
     location / {
       fastcgi_pass 127.0.0.1:$fcgi;
       include /etc/nginx/fastcgi_params;
