@@ -145,15 +145,8 @@ INSERT INTO tmwinchip (tmDateNo, CoNo, class_id, TmTypeId, Chip_Number, tmje)
 
 -- Tiers B..G of every item: tier A plus the class's offset.
 UPDATE tmtype SET
-  TmTypePl_b = TmTypePl + coalesce((SELECT TmPlB FROM tmplsetupauto s WHERE s.TmClassId = tmtype.tmClassId AND s.CoNo = tmtype.cono), 0),
-  TmTypePl_c = TmTypePl + coalesce((SELECT TmPlC FROM tmplsetupauto s WHERE s.TmClassId = tmtype.tmClassId AND s.CoNo = tmtype.cono), 0),
-  TmTypePl_d = TmTypePl + coalesce((SELECT TmPlD FROM tmplsetupauto s WHERE s.TmClassId = tmtype.tmClassId AND s.CoNo = tmtype.cono), 0),
-  TmTypePl_e = TmTypePl + coalesce((SELECT TmPlE FROM tmplsetupauto s WHERE s.TmClassId = tmtype.tmClassId AND s.CoNo = tmtype.cono), 0),
-  TmTypePl_f = TmTypePl + coalesce((SELECT TmPlF FROM tmplsetupauto s WHERE s.TmClassId = tmtype.tmClassId AND s.CoNo = tmtype.cono), 0),
-  TmTypePl_g = TmTypePl + coalesce((SELECT TmPlG FROM tmplsetupauto s WHERE s.TmClassId = tmtype.tmClassId AND s.CoNo = tmtype.cono), 0),
-  TmTypePlA_b = TmTypePlA + coalesce((SELECT TmPlB FROM tmplsetupauto s WHERE s.TmClassId = tmtype.tmClassId AND s.CoNo = tmtype.cono), 0),
-  TmTypePlA_c = TmTypePlA + coalesce((SELECT TmPlC FROM tmplsetupauto s WHERE s.TmClassId = tmtype.tmClassId AND s.CoNo = tmtype.cono), 0),
-  TmTypePlA_d = TmTypePlA + coalesce((SELECT TmPlD FROM tmplsetupauto s WHERE s.TmClassId = tmtype.tmClassId AND s.CoNo = tmtype.cono), 0),
-  TmTypePlA_e = TmTypePlA + coalesce((SELECT TmPlE FROM tmplsetupauto s WHERE s.TmClassId = tmtype.tmClassId AND s.CoNo = tmtype.cono), 0),
-  TmTypePlA_f = TmTypePlA + coalesce((SELECT TmPlF FROM tmplsetupauto s WHERE s.TmClassId = tmtype.tmClassId AND s.CoNo = tmtype.cono), 0),
-  TmTypePlA_g = TmTypePlA + coalesce((SELECT TmPlG FROM tmplsetupauto s WHERE s.TmClassId = tmtype.tmClassId AND s.CoNo = tmtype.cono), 0);
+  TmTypePl_b = TmTypePl + s.TmPlB, TmTypePl_c = TmTypePl + s.TmPlC, TmTypePl_d = TmTypePl + s.TmPlD,
+  TmTypePl_e = TmTypePl + s.TmPlE, TmTypePl_f = TmTypePl + s.TmPlF, TmTypePl_g = TmTypePl + s.TmPlG,
+  TmTypePlA_b = TmTypePlA + s.TmPlB, TmTypePlA_c = TmTypePlA + s.TmPlC, TmTypePlA_d = TmTypePlA + s.TmPlD,
+  TmTypePlA_e = TmTypePlA + s.TmPlE, TmTypePlA_f = TmTypePlA + s.TmPlF, TmTypePlA_g = TmTypePlA + s.TmPlG
+FROM tmplsetupauto s WHERE s.TmClassId = tmtype.tmClassId AND s.CoNo = tmtype.cono;
