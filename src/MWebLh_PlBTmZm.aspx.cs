@@ -80,6 +80,10 @@ public partial class TmPlAdminPage : System.Web.UI.Page
         {
             Response.Write("<script>alert('错误信息！ " + ex.Message.ToString().Replace("'", " ").Replace("\r\n", " ") + "')</script>");
         }
+        finally
+        {
+            myConnection.Close();
+        }
 
     }
     /// <summary>
@@ -115,11 +119,13 @@ public partial class TmPlAdminPage : System.Web.UI.Page
             ds.Dispose();
             return true;
         }
-        catch (OleDbException) {
+        catch (OleDbException ex) {
+            Response.Write("<script>alert('提示信息！ " + ex.Message.ToString().Replace("'", " ").Replace("\r\n", " ") + " ')</script>");
             return false;
         }
-        catch (Exception)
+        catch (Exception ex)
         {
+            Response.Write("<script>alert('错误信息！ " + ex.Message.ToString().Replace("'", " ").Replace("\r\n", " ") + "')</script>");
             return false;
         }
     }
@@ -129,6 +135,7 @@ public partial class TmPlAdminPage : System.Web.UI.Page
     /// <param name="tmClassId">种类</param>
     private void tmplshow(string tmClassId, string vtmClass)
     {
+        OleDbDataReader MyReader = null;
         try
         {
             string sqlWhere;
@@ -166,7 +173,6 @@ public partial class TmPlAdminPage : System.Web.UI.Page
             {
                 lPlValue = "0.5";
             }
-            OleDbDataReader MyReader;
             MyReader = Mycommand.ExecuteReader();
             string AdminLevel = Session["AdminLevel"].ToString();
 
@@ -190,6 +196,10 @@ public partial class TmPlAdminPage : System.Web.UI.Page
         catch (Exception ex)
         {
             Response.Write("<script>alert('错误信息！ " + ex.Message.ToString().Replace("'", " ").Replace("\r\n", " ") + "')</script>");
+        }
+        finally
+        {
+            if (MyReader != null) MyReader.Close();
         }
     }
 
@@ -361,11 +371,11 @@ public partial class TmPlAdminPage : System.Web.UI.Page
     /// </summary>
     private void TmPropertyshow(string tmClassId, string vField)
     {
+        OleDbDataReader MyReader = null;
         try
         {
             OleDbCommand Mycommand = new OleDbCommand("SELECT Tmid,Tmvalue,  TmNo   FROM tmcombo WHERE TmCaption  ='" + tmClassId + "' ORDER By Tmid ", myConnection);
 
-            OleDbDataReader MyReader;
             MyReader = Mycommand.ExecuteReader();
             while (MyReader.Read())
             {
@@ -381,6 +391,10 @@ public partial class TmPlAdminPage : System.Web.UI.Page
         catch (Exception ex)
         {
             Response.Write("<script>alert('错误信息！ " + ex.Message.ToString().Replace("'", " ").Replace("\r\n", " ") + "')</script>");
+        }
+        finally
+        {
+            if (MyReader != null) MyReader.Close();
         }
     }
     protected void ButOk_Click(object sender, EventArgs e)
@@ -409,6 +423,7 @@ public partial class TmPlAdminPage : System.Web.UI.Page
             lPlEValue = "";
             lPlFValue = "";
             lPlGValue = "";
+            bool lSaved = true;
             myConnection.Open();
 
             string vTmType = Request.QueryString["ltype"].ToString();
@@ -450,7 +465,7 @@ public partial class TmPlAdminPage : System.Web.UI.Page
                             TmCaption = SetString.Substring(0, SetString.IndexOf("$"));
 
                             TmPl = SetString.Substring(SetString.IndexOf("$") + 1);
-                            TmplUpdate(AdminLevel, TmClass, TmCaption, vTmType, TmPl, lPlAValue, lPlBValue, lPlCValue, lPlDValue, lPlEValue, lPlFValue, lPlGValue);
+                            lSaved &= TmplUpdate(AdminLevel, TmClass, TmCaption, vTmType, TmPl, lPlAValue, lPlBValue, lPlCValue, lPlDValue, lPlEValue, lPlFValue, lPlGValue);
 
                         }
                     }
@@ -458,7 +473,10 @@ public partial class TmPlAdminPage : System.Web.UI.Page
                 }
             }
             myConnection.Close();
-            Response.Write("<script>alert('提示信息！赔率提交完成！')</script>");
+            if (lSaved)
+            {
+                Response.Write("<script>alert('提示信息！赔率提交完成！')</script>");
+            }
         }
         catch (OleDbException ex)
         {
@@ -467,6 +485,10 @@ public partial class TmPlAdminPage : System.Web.UI.Page
         catch (Exception ex)
         {
             Response.Write("<script>alert('错误信息！ " + ex.Message.ToString().Replace("'", " ").Replace("\r\n", " ") + "')</script>");
+        }
+        finally
+        {
+            myConnection.Close();
         }
     }
     private bool TmplUpdate(string AdminLevel, string tmClassId, string TmCaption, string vTmType, string TmPl, string lPlAValue, string lPlBValue, string lPlCValue, string lPlDValue, string lPlEValue, string lPlFValue, string lPlGValue)
