@@ -100,6 +100,10 @@ public partial class adminZ_MWebLh_PlTm : System.Web.UI.Page
         {
             Response.Write("<script>alert('错误信息！ " + error2.Message.ToString().Replace("'", " ").Replace("\r\n", " ") + "')</script>");
         }
+        finally
+        {
+            myConnection.Close();
+        }
     }
     private bool Chip_Money_Get(string vtmClassId)
     {
@@ -131,12 +135,14 @@ public partial class adminZ_MWebLh_PlTm : System.Web.UI.Page
             DS.Clear(); DS.Dispose();
             return true;
         }
-        catch (OleDbException)
+        catch (OleDbException error1)
         {
+            Response.Write("<script>alert('提示信息！ " + error1.Message.ToString().Replace("'", " ").Replace("\r\n", " ") + " ')</script>");
             return false;
         }
-        catch (Exception)
+        catch (Exception error2)
         {
+            Response.Write("<script>alert('错误信息！ " + error2.Message.ToString().Replace("'", " ").Replace("\r\n", " ") + "')</script>");
             return false;
         }
     }
@@ -227,6 +233,7 @@ public partial class adminZ_MWebLh_PlTm : System.Web.UI.Page
 
     private void tmplshow(String tmClassId)
     {
+        OleDbDataReader myReader = null;
         try
         {
             String mtable = "v_tmtype_a";
@@ -264,7 +271,7 @@ public partial class adminZ_MWebLh_PlTm : System.Web.UI.Page
             {
                 lshow_plva = "0.5";
             }
-            OleDbDataReader myReader = myCommand.ExecuteReader();
+            myReader = myCommand.ExecuteReader();
             string lwear;
             lwear = Session["AdminLevel"].ToString();
             while (myReader.Read())
@@ -284,6 +291,10 @@ public partial class adminZ_MWebLh_PlTm : System.Web.UI.Page
         catch (Exception error2)
         {
             Response.Write("<script>alert('错误信息！ " + error2.Message.ToString().Replace("'", " ").Replace("\r\n", " ") + "')</script>");
+        }
+        finally
+        {
+            if (myReader != null) myReader.Close();
         }
     }
     private void plValueBrowse(String AdminLevel, String TmCaption, String TmTypeStop, String TmTypePl, String lPlValue)
@@ -362,11 +373,12 @@ public partial class adminZ_MWebLh_PlTm : System.Web.UI.Page
 
     private void TmPropertyshow(String tmClassId, String vField)
     {
+        OleDbDataReader myReader = null;
         try
         {
             OleDbCommand myCommand = new OleDbCommand("SELECT Tmid,Tmvalue,  TmNo   FROM tmcombo WHERE TmCaption  = ? ORDER By Tmid ", myConnection);
             myCommand.Parameters.AddWithValue("@TmCaption", tmClassId);
-            OleDbDataReader myReader = myCommand.ExecuteReader();
+            myReader = myCommand.ExecuteReader();
             while (myReader.Read())
             {
                 HyperLink mlink;
@@ -382,6 +394,10 @@ public partial class adminZ_MWebLh_PlTm : System.Web.UI.Page
         catch (Exception error2)
         {
             Response.Write("<script>alert('错误信息！ " + error2.Message.ToString().Replace("'", " ").Replace("\r\n", " ") + "')</script>");
+        }
+        finally
+        {
+            if (myReader != null) myReader.Close();
         }
     }
     protected void ButOk_Click(object sender, EventArgs e)
@@ -419,6 +435,7 @@ public partial class adminZ_MWebLh_PlTm : System.Web.UI.Page
             lPlE41Value = "";
             lPlF41Value = "";
             lPlG41Value = "";
+            bool lSaved = true;
             myConnection.Open();
             String ltype = Request.QueryString["ltype"].ToString();
             foreach (String valueA in lvalue)
@@ -457,7 +474,7 @@ public partial class adminZ_MWebLh_PlTm : System.Web.UI.Page
                         {
                             mvTmPl = mPl[i].Substring(0, mPl[i].IndexOf("$"));
                             mvalue = mPl[i].Substring(mPl[i].IndexOf("$") + 1);
-                            TmplUpdate(mAdminLevel, mtmClassId, mvTmPl, ltype, mvalue, lPlAValue, lPlBValue, lPlCValue, lPlDValue, lPlEValue, lPlFValue, lPlGValue);
+                            lSaved &= TmplUpdate(mAdminLevel, mtmClassId, mvTmPl, ltype, mvalue, lPlAValue, lPlBValue, lPlCValue, lPlDValue, lPlEValue, lPlFValue, lPlGValue);
                         }
                     }
 
@@ -534,7 +551,7 @@ public partial class adminZ_MWebLh_PlTm : System.Web.UI.Page
                                     mvalue = (double.Parse(mvalue) + double.Parse(Session["tmAtoBValue"].ToString())).ToString();
                                 }
 
-                                TmplUpdate(mAdminLevel, mtmClassId, mvTmPl, ltype, mvalue, lPlA41Value, lPlB41Value, lPlC41Value, lPlD41Value, lPlE41Value, lPlF41Value, lPlG41Value);
+                                lSaved &= TmplUpdate(mAdminLevel, mtmClassId, mvTmPl, ltype, mvalue, lPlA41Value, lPlB41Value, lPlC41Value, lPlD41Value, lPlE41Value, lPlF41Value, lPlG41Value);
                             }
                         }
                     }
@@ -545,7 +562,10 @@ public partial class adminZ_MWebLh_PlTm : System.Web.UI.Page
 
             myConnection.Close();
 
-            Response.Write("<script>alert('提示信息！赔率提交完成！')</script>");
+            if (lSaved)
+            {
+                Response.Write("<script>alert('提示信息！赔率提交完成！')</script>");
+            }
         }
         catch (OleDbException error1)
         {
@@ -554,6 +574,10 @@ public partial class adminZ_MWebLh_PlTm : System.Web.UI.Page
         catch (Exception error2)
         {
             Response.Write("<script>alert('错误信息！ " + error2.Message.ToString().Replace("'", " ").Replace("\r\n", " ") + "')</script>");
+        }
+        finally
+        {
+            myConnection.Close();
         }
     }
     private bool TmplUpdate(String AdminLevel, String tmClassId, String TmCaption, String vTmType, String TmPl, String lPlAValue, String lPlBValue, String lPlCValue, String lPlDValue, String lPlEValue, String lPlFValue, String lPlGValue)
