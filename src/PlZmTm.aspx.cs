@@ -112,6 +112,10 @@ public partial class adminZ_MWebLh_PlZmTm : System.Web.UI.Page
         catch (Exception Excep)
         {
             Response.Write("<script>alert('错误信息！ " + Excep.Message.ToString().Replace("'", " ").Replace("\r\n", " ") + "')</script>");
+        }
+        finally
+        {
+            myConnection.Close();
         }      
       
     }
@@ -119,6 +123,7 @@ public partial class adminZ_MWebLh_PlZmTm : System.Web.UI.Page
  //tm賠率顯示
     private void tmplshow(string vtmClassId,string vtmClass)
     {
+        OleDbDataReader MyReader = null;
         try
         {
             string v_tmTypeTable = "v_tmtype_a";
@@ -156,7 +161,7 @@ public partial class adminZ_MWebLh_PlZmTm : System.Web.UI.Page
           Comm.Parameters.AddWithValue("@tmClassId", vtmClassId);
           Comm.Parameters.AddWithValue("@cono", Convert.ToString(Session["CoNo"]));
           string lpl="0.5";          
-          OleDbDataReader MyReader = Comm.ExecuteReader();
+          MyReader = Comm.ExecuteReader();
           string AdminLevel = Session["AdminLevel"].ToString();
           while (MyReader.Read())
           {
@@ -175,6 +180,10 @@ public partial class adminZ_MWebLh_PlZmTm : System.Web.UI.Page
       catch (Exception Excep)
       {
           Response.Write("<script>alert('错误信息！ " + Excep.Message.ToString().Replace("'", " ").Replace("\r\n", " ") + "')</script>");
+      }
+      finally
+      {
+          if (MyReader != null) MyReader.Close();
       }
 
     }
@@ -206,12 +215,14 @@ public partial class adminZ_MWebLh_PlZmTm : System.Web.UI.Page
                   return true;
         }
 
-         catch (OleDbException)
+         catch (OleDbException Excep)
         {
+             Response.Write("<script>alert('提示信息！ " + Excep.Message.ToString().Replace("'", " ").Replace("\r\n", " ") + " ')</script>");
              return false;
         }
         catch (Exception Excep)
         {
+             Response.Write("<script>alert('错误信息！ " + Excep.Message.ToString().Replace("'", " ").Replace("\r\n", " ") + "')</script>");
              return false;
         }
 
@@ -353,12 +364,13 @@ public partial class adminZ_MWebLh_PlZmTm : System.Web.UI.Page
 
    private void  TmPropertyshow(string vtmClassId,string vField)
     {
+        OleDbDataReader MyReader = null;
         try
         {
             OleDbCommand Comm=new OleDbCommand("SELECT Tmid,Tmvalue,  TmNo   FROM tmcombo WHERE TmCaption  = ? ORDER By Tmid ",myConnection);
             Comm.Parameters.AddWithValue("@TmCaption", vtmClassId);
 
-            OleDbDataReader MyReader = Comm.ExecuteReader();
+            MyReader = Comm.ExecuteReader();
 
             while (MyReader.Read())
             {
@@ -377,6 +389,10 @@ public partial class adminZ_MWebLh_PlZmTm : System.Web.UI.Page
            {
                Response.Write("<script>alert('错误信息！ " + Excep.Message.ToString().Replace("'", " ").Replace("\r\n", " ") + "')</script>");
            }
+            finally
+            {
+                if (MyReader != null) MyReader.Close();
+            }
     }
 
   
@@ -462,6 +478,7 @@ public partial class adminZ_MWebLh_PlZmTm : System.Web.UI.Page
 
 
 
+           bool lSaved = true;
            myConnection.Open();
            string pltype = "";
            string p3p5 = "";
@@ -516,13 +533,16 @@ public partial class adminZ_MWebLh_PlZmTm : System.Web.UI.Page
 
                            sTmPl = BetOne.Substring(BetOne.IndexOf("$") + 1);
 
-                           TmplUpdate(AdminLevel, TmClassId, TmCaption, pltype, sTmPl, p3p5, lPlBValue, lPlCValue, lPlDValue, lPlEValue, lPlFValue, lPlGValue);
+                           lSaved &= TmplUpdate(AdminLevel, TmClassId, TmCaption, pltype, sTmPl, p3p5, lPlBValue, lPlCValue, lPlDValue, lPlEValue, lPlFValue, lPlGValue);
                        }
                    }
                }
            }
            myConnection.Close();
-           Response.Write("<script>alert('提示信息！赔率提交完成！')</script>");
+           if (lSaved)
+           {
+               Response.Write("<script>alert('提示信息！赔率提交完成！')</script>");
+           }
 
         }
 
@@ -535,6 +555,10 @@ public partial class adminZ_MWebLh_PlZmTm : System.Web.UI.Page
         catch (Exception Excep)
         {
             Response.Write("<script>alert('错误信息！ " + Excep.Message.ToString().Replace("'", " ").Replace("\r\n", " ") + "')</script>");
+        }
+        finally
+        {
+            myConnection.Close();
         }
     }
 
