@@ -70,10 +70,14 @@ public partial class adminZ_MWebLh_PlZmYL : System.Web.UI.Page
         {
             Response.Write("<script>alert('错误信息！ " + er.Message.ToString().Replace("'", " ").Replace("\r\n", " ") + "')</script>");
         }
+        finally
+        {
+            myConnection.Close();
+        }
     }
     /// <summary>
     /// Fills each item link with its bet count and/or stake total for one class in the current
-    /// period. Returns false on any error and never reports it.
+    /// period. Returns false on any error, after reporting it in an alert.
     /// </summary>
     private bool Chip_Money_Get(string vtmClassId)
     {
@@ -118,12 +122,14 @@ public partial class adminZ_MWebLh_PlZmYL : System.Web.UI.Page
             MySet.Dispose();
             return true;
         }
-        catch (OleDbException)
+        catch (OleDbException er)
         {
+            Response.Write("<script>alert('提示信息！ " + er.Message.ToString().Replace("'", " ").Replace("\r\n", " ") + " ')</script>");
             return false;
         }
-        catch (Exception)
+        catch (Exception er)
         {
+            Response.Write("<script>alert('错误信息！ " + er.Message.ToString().Replace("'", " ").Replace("\r\n", " ") + "')</script>");
             return false;
         }
     }  
@@ -133,6 +139,7 @@ public partial class adminZ_MWebLh_PlZmYL : System.Web.UI.Page
     /// </summary>
     private void tmplshow(string tmClassId)
     {
+        OleDbDataReader iReader = null;
         try
         {
             string TableName = "v_tmtype_a";
@@ -164,7 +171,7 @@ public partial class adminZ_MWebLh_PlZmYL : System.Web.UI.Page
             {
                 lPlValue = "0.1";
             }
-            OleDbDataReader iReader = iRecordSet.ExecuteReader();
+            iReader = iRecordSet.ExecuteReader();
             string AdminLevel = Session["AdminLevel"].ToString();
             while (iReader.Read())
             {
@@ -186,6 +193,10 @@ public partial class adminZ_MWebLh_PlZmYL : System.Web.UI.Page
         {
             Response.Write("<script>alert('错误信息！ " + er.Message.ToString().Replace("'", " ").Replace("\r\n", " ") + "')</script>");
 
+        }
+        finally
+        {
+            if (iReader != null) iReader.Close();
         }
     }
     /// <summary>
@@ -375,8 +386,9 @@ public partial class adminZ_MWebLh_PlZmYL : System.Web.UI.Page
             // separators are skipped. A segment with no "@" or "$" throws, and the whole
             // submission stops at that point.
             laWagerList1 = lWagerTxt.Split(char.Parse("#"));
-            // The connection is opened once and shared by every TmplUpdate call. It is not closed
-            // if an exception escapes.
+            // The connection is opened once and shared by every TmplUpdate call. It is closed
+            // whatever happens.
+            bool lSaved = true;
             myConnection.Open();
             string ltype = Request.QueryString["ltype"].ToString();
             foreach (var sWage in laWagerList1)
@@ -416,13 +428,16 @@ public partial class adminZ_MWebLh_PlZmYL : System.Web.UI.Page
                         {
                             lTxtTmCaption = sWage2.Substring(0, sWage2.IndexOf("$"));
                             lTxtTmTypePl = sWage2.Substring(sWage2.IndexOf("$") + 1);
-                            TmplUpdate(AdminLevel, ltmClassId,lTxtTmCaption, ltype, lTxtTmTypePl, lPlAValue, lPlBValue, lPlCValue, lPlDValue, lPlEValue, lPlFValue, lPlGValue);
+                            lSaved &= TmplUpdate(AdminLevel, ltmClassId,lTxtTmCaption, ltype, lTxtTmTypePl, lPlAValue, lPlBValue, lPlCValue, lPlDValue, lPlEValue, lPlFValue, lPlGValue);
                         }
                     }
                 }
             }
             myConnection.Close();
-            Response.Write("<script>alert('提示信息！赔率提交完成！')</script>");
+            if (lSaved)
+            {
+                Response.Write("<script>alert('提示信息！赔率提交完成！')</script>");
+            }
         }
         catch (OleDbException er)
         {
@@ -431,6 +446,10 @@ public partial class adminZ_MWebLh_PlZmYL : System.Web.UI.Page
         catch (Exception er)
         {
             Response.Write("<script>alert('错误信息！ " + er.Message.ToString().Replace("'", " ").Replace("\r\n", " ") + "')</script>");
+        }
+        finally
+        {
+            myConnection.Close();
         }
     }
     /// <summary>
