@@ -226,12 +226,16 @@ public partial class adminZ_MWebLh_PlLM : System.Web.UI.Page
         {
             Response.Write("<script>alert('错误信息！ " + ex.Message.ToString().Replace("'", " ").Replace("\r\n", " ") + "')</script>");
         }
+        finally
+        {
+            myConnection.Close();
+        }
     }
 
     /// <summary>
     /// Sums the stake count and amount per bet type of one class in the current draw. The class_id
-    /// LIKE prefix covers the admin's own subtree. Errors are swallowed and give false, so those
-    /// links keep "0".
+    /// LIKE prefix covers the admin's own subtree. An error is shown in an alert and gives false, so
+    /// those links keep "0".
     /// </summary>
     private bool Chip_Money_Get(string vtmClassId)
     {
@@ -264,12 +268,14 @@ public partial class adminZ_MWebLh_PlLM : System.Web.UI.Page
             dsMyWin.Dispose();
             return true;
         }
-        catch (OleDbException)
+        catch (OleDbException ex)
         {
+            Response.Write("<script>alert('提示信息！ " + ex.Message.ToString().Replace("'", " ").Replace("\r\n", " ") + " ')</script>");
             return false;
         }
-        catch (Exception)
+        catch (Exception ex)
         {
+            Response.Write("<script>alert('错误信息！ " + ex.Message.ToString().Replace("'", " ").Replace("\r\n", " ") + "')</script>");
             return false;
         }
     }
@@ -378,6 +384,7 @@ public partial class adminZ_MWebLh_PlLM : System.Web.UI.Page
     /// </summary>
     private void tmplshow(string tmClassId)
     {
+        OleDbDataReader myWin1 = null;
         try
         {
             string mytmTypeView1 = "v_tmtype_a";
@@ -455,7 +462,7 @@ public partial class adminZ_MWebLh_PlLM : System.Web.UI.Page
                     break;
             }
 
-            OleDbDataReader myWin1 = myHandicap1.ExecuteReader();
+            myWin1 = myHandicap1.ExecuteReader();
 
             string AdminLevel;
 
@@ -491,6 +498,10 @@ public partial class adminZ_MWebLh_PlLM : System.Web.UI.Page
         catch (Exception ex)
         {
             Response.Write("<script>alert('错误信息！ " + ex.Message.ToString().Replace("'", " ").Replace("\r\n", " ") + "')</script>");
+        }
+        finally
+        {
+            if (myWin1 != null) myWin1.Close();
         }
     }
 
@@ -627,6 +638,7 @@ public partial class adminZ_MWebLh_PlLM : System.Web.UI.Page
             PlGValue = "";
             Label lblms;
 
+            bool lSaved = true;
             myConnection.Open();
             string ltype = Request.QueryString["ltype"].ToString();
             foreach (string tmp in mydata)
@@ -677,11 +689,11 @@ public partial class adminZ_MWebLh_PlLM : System.Web.UI.Page
                             //判断最后一个字符
                             if (CheckStr.Substring(CheckStr.Length-1) =="A")
                             {
-                                TmplUpdateA(AdminLevel, TmCaption, CheckStr.Remove(CheckStr.Length - 1), ltype, mydatares, CheckStrT, PlBValue, PlCValue, PlDValue, PlEValue, PlFValue, PlGValue);
+                                lSaved &= TmplUpdateA(AdminLevel, TmCaption, CheckStr.Remove(CheckStr.Length - 1), ltype, mydatares, CheckStrT, PlBValue, PlCValue, PlDValue, PlEValue, PlFValue, PlGValue);
                             }
                             else
                             {
-                                TmplUpdate(AdminLevel, TmCaption, CheckStr, ltype, mydatares, CheckStrT, PlBValue, PlCValue, PlDValue, PlEValue, PlFValue, PlGValue);
+                                lSaved &= TmplUpdate(AdminLevel, TmCaption, CheckStr, ltype, mydatares, CheckStrT, PlBValue, PlCValue, PlDValue, PlEValue, PlFValue, PlGValue);
                             }                          
                         }
                     }
@@ -690,7 +702,10 @@ public partial class adminZ_MWebLh_PlLM : System.Web.UI.Page
 
             myConnection.Close();
 
-            Response.Write("<script>alert('提示信息！赔率提交完成！')</script>");
+            if (lSaved)
+            {
+                Response.Write("<script>alert('提示信息！赔率提交完成！')</script>");
+            }
         }
         catch (OleDbException ex)
         {
@@ -699,6 +714,10 @@ public partial class adminZ_MWebLh_PlLM : System.Web.UI.Page
         catch (Exception ex)
         {
             Response.Write("<script>alert('错误信息！ " + ex.Message.ToString().Replace("'", " ").Replace("\r\n", " ") + "')</script>");
+        }
+        finally
+        {
+            myConnection.Close();
         }
     }
 
