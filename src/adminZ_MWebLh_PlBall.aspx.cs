@@ -62,10 +62,14 @@ public partial class adminZ_MWebLh_PlBall : System.Web.UI.Page, System.Web.Sessi
             Response.Write("<script>alert('错误信息！ " + err.Message.ToString().Replace("'", " ").Replace("\r\n", " ") + "')</script>");
             return;
         }
+        finally
+        {
+            this.myConnection.Close();
+        }
     }
     /// <summary>
     /// This fills each number's link with its bet count and total for the current draw. It returns
-    /// false on any error without showing an alert.
+    /// false on any error, after showing it in an alert.
     /// </summary>
     private bool Chip_Money_Get(string vtmClassId)
     {
@@ -105,12 +109,14 @@ public partial class adminZ_MWebLh_PlBall : System.Web.UI.Page, System.Web.Sessi
             myDataSet.Dispose();
             return true;
         }
-        catch (System.Data.OleDb.OleDbException)
+        catch (System.Data.OleDb.OleDbException err)
         {
+            Response.Write("<script>alert('提示信息！ " + err.Message.ToString().Replace("'", " ").Replace("\r\n", " ") + " ')</script>");
             return false;
         }
-        catch (System.Exception)
+        catch (System.Exception err)
         {
+            Response.Write("<script>alert('错误信息！ " + err.Message.ToString().Replace("'", " ").Replace("\r\n", " ") + "')</script>");
             return false;
         }
     }
@@ -205,6 +211,7 @@ public partial class adminZ_MWebLh_PlBall : System.Web.UI.Page, System.Web.Sessi
     }
     private void tmplshow(string tmClassId)
     {
+        OleDbDataReader myOleDbDataReader = null;
         try
         {
             string ltype = Request.QueryString["ltype"].ToString();
@@ -230,7 +237,7 @@ public partial class adminZ_MWebLh_PlBall : System.Web.UI.Page, System.Web.Sessi
             myOleDbCommand.Parameters.AddWithValue("cono", Session["CoNo"]);
             // This is the step used by the up and down arrows for each odds cell.
             string SelPlValue = "0.05";
-            OleDbDataReader myOleDbDataReader = myOleDbCommand.ExecuteReader();
+            myOleDbDataReader = myOleDbCommand.ExecuteReader();
             string AdminLevel = Session["AdminLevel"].ToString();
             while (myOleDbDataReader.Read())
             {
@@ -252,6 +259,10 @@ public partial class adminZ_MWebLh_PlBall : System.Web.UI.Page, System.Web.Sessi
         {
             Response.Write("<script>alert('错误信息！ " + err.Message.ToString().Replace("'", " ").Replace("\r\n", " ") + "')</script>");
             return;
+        }
+        finally
+        {
+            if (myOleDbDataReader != null) myOleDbDataReader.Close();
         }
     }
     /// <summary>
@@ -376,7 +387,9 @@ public partial class adminZ_MWebLh_PlBall : System.Web.UI.Page, System.Web.Sessi
             string lPlGValue = "";
 
             // One connection is opened for the whole batch and shared by every TmplUpdate call. A
-            // failure in one update ends the loop, and the updates already run stay applied.
+            // failed update is reported by TmplUpdate, the others still run, and the batch is then
+            // not reported as complete.
+            bool lSaved = true;
             this.myConnection.Open();
             string ltype = Request.QueryString["ltype"].ToString();
 
@@ -414,13 +427,16 @@ public partial class adminZ_MWebLh_PlBall : System.Web.UI.Page, System.Web.Sessi
                         {
                             xCaptionNo = numbervalue.Substring(0, numbervalue.IndexOf("$"));
                             xCaptionPl = numbervalue.Substring(numbervalue.IndexOf("$") + 1);
-                            TmplUpdate(AdminLevel, CaptionNo, xCaptionNo, ltype, xCaptionPl, lPlAValue, lPlBValue, lPlCValue, lPlDValue, lPlEValue, lPlFValue, lPlGValue);
+                            lSaved &= TmplUpdate(AdminLevel, CaptionNo, xCaptionNo, ltype, xCaptionPl, lPlAValue, lPlBValue, lPlCValue, lPlDValue, lPlEValue, lPlFValue, lPlGValue);
                         }
                     }
                 }
             }
             this.myConnection.Close();
-            Response.Write("<script>alert('提示信息！赔率提交完成！')</script>");
+            if (lSaved)
+            {
+                Response.Write("<script>alert('提示信息！赔率提交完成！')</script>");
+            }
         }
 
         catch (System.Data.OleDb.OleDbException err)
@@ -432,6 +448,10 @@ public partial class adminZ_MWebLh_PlBall : System.Web.UI.Page, System.Web.Sessi
         {
             Response.Write("<script>alert('错误信息！ " + err.Message.ToString().Replace("'", " ").Replace("\r\n", " ") + "')</script>");
             return;
+        }
+        finally
+        {
+            this.myConnection.Close();
         }
     }
     /// <summary>
