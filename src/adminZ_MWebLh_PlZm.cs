@@ -520,11 +520,15 @@ public class adminZ_MWebLh_PlZm : global::System.Web.UI.Page, System.Web.Session
         {
             Response.Write("<script>alert('错误信息！ " + ex.Message.Replace("'", " ").Replace("\r\n", " ") + "')</script>");
         }
+        finally
+        {
+            myConnection.Close();
+        }
     }
 
     /// <summary>
     /// Sums bet count and amount per number for the current draw, company and class_id prefix. Any
-    /// failure returns false without a message, leaving the links at "0".
+    /// failure is shown in an alert and returns false, leaving the links at "0".
     /// </summary>
     private bool Chip_Money_Get(string vtmClassId)
     {
@@ -552,12 +556,14 @@ public class adminZ_MWebLh_PlZm : global::System.Web.UI.Page, System.Web.Session
             chipData.Dispose();
             return true;
         }
-        catch (OleDbException)
+        catch (OleDbException ex)
         {
+            Response.Write("<script>alert('提示信息！ " + ex.Message.Replace("'", " ").Replace("\r\n", " ") + " ')</script>");
             return false;
         }
-        catch (Exception)
+        catch (Exception ex)
         {
+            Response.Write("<script>alert('错误信息！ " + ex.Message.Replace("'", " ").Replace("\r\n", " ") + "')</script>");
             return false;
         }
     }
@@ -614,6 +620,7 @@ public class adminZ_MWebLh_PlZm : global::System.Web.UI.Page, System.Web.Session
     /// </summary>
     private void tmplshow(string tmClassId)
     {
+        OleDbDataReader reader = null;
         try
         {
             string viewName = "v_tmtype_a";
@@ -655,7 +662,7 @@ public class adminZ_MWebLh_PlZm : global::System.Web.UI.Page, System.Web.Session
             {
                 plStep = "0.1";
             }
-            OleDbDataReader reader = command.ExecuteReader();
+            reader = command.ExecuteReader();
             string adminLevel = Session["AdminLevel"].ToString();
             while (reader.Read())
             {
@@ -672,6 +679,10 @@ public class adminZ_MWebLh_PlZm : global::System.Web.UI.Page, System.Web.Session
         catch (Exception ex)
         {
             Response.Write("<script>alert('错误信息！ " + ex.Message.Replace("'", " ").Replace("\r\n", " ") + "')</script>");
+        }
+        finally
+        {
+            if (reader != null) reader.Close();
         }
     }
 
@@ -761,11 +772,12 @@ public class adminZ_MWebLh_PlZm : global::System.Web.UI.Page, System.Web.Session
     /// </summary>
     private void TmPropertyshow(string tmClassId, string vField)
     {
+        OleDbDataReader reader = null;
         try
         {
             OleDbCommand command = new OleDbCommand("SELECT Tmid,Tmvalue,  TmNo   FROM tmcombo WHERE TmCaption  =? ORDER By Tmid ", myConnection);
             command.Parameters.AddWithValue("@TmCaption", tmClassId);
-            OleDbDataReader reader = command.ExecuteReader();
+            reader = command.ExecuteReader();
             while (reader.Read())
             {
                 HyperLink comboLink = (HyperLink)this.FindControl("Cont_" + reader[vField].ToString());
@@ -780,6 +792,10 @@ public class adminZ_MWebLh_PlZm : global::System.Web.UI.Page, System.Web.Session
         catch (Exception ex)
         {
             Response.Write("<script>alert('错误信息！ " + ex.Message.Replace("'", " ").Replace("\r\n", " ") + "')</script>");
+        }
+        finally
+        {
+            if (reader != null) reader.Close();
         }
     }
 
@@ -815,6 +831,7 @@ public class adminZ_MWebLh_PlZm : global::System.Web.UI.Page, System.Web.Session
             string plValue;
             string plA = "", plB = "", plC = "", plD = "", plE = "", plF = "", plG = "";
             string linkedPlA = "", linkedPlB = "", linkedPlC = "", linkedPlD = "", linkedPlE = "", linkedPlF = "", linkedPlG = "";
+            bool saved = true;
             myConnection.Open();
             string ltypeValue = Request.QueryString["ltype"].ToString();
             foreach (string classEntry in classEntries)
@@ -850,7 +867,7 @@ public class adminZ_MWebLh_PlZm : global::System.Web.UI.Page, System.Web.Session
                     {
                         caption = plEntry.Substring(0, plEntry.IndexOf("$"));
                         plValue = plEntry.Substring(plEntry.IndexOf("$") + 1);
-                        TmplUpdate(adminLevel, classId, caption, ltypeValue, plValue, plA, plB, plC, plD, plE, plF, plG);
+                        saved &= TmplUpdate(adminLevel, classId, caption, ltypeValue, plValue, plA, plB, plC, plD, plE, plF, plG);
                     }
                 }
                 // When the zmAtoBValue session setting is non-zero, each edit to class 05 is
@@ -916,12 +933,15 @@ public class adminZ_MWebLh_PlZm : global::System.Web.UI.Page, System.Web.Session
                             }
                             plValue = (double.Parse(plValue) + double.Parse(Session["zmAtoBValue"].ToString())).ToString();
                         }
-                        TmplUpdate(adminLevel, classId, caption, ltypeValue, plValue, linkedPlA, linkedPlB, linkedPlC, linkedPlD, linkedPlE, linkedPlF, linkedPlG);
+                        saved &= TmplUpdate(adminLevel, classId, caption, ltypeValue, plValue, linkedPlA, linkedPlB, linkedPlC, linkedPlD, linkedPlE, linkedPlF, linkedPlG);
                     }
                 }
             }
             myConnection.Close();
-            Response.Write("<script>alert('提示信息！赔率提交完成！')</script>");
+            if (saved)
+            {
+                Response.Write("<script>alert('提示信息！赔率提交完成！')</script>");
+            }
         }
         catch (OleDbException ex)
         {
@@ -930,6 +950,10 @@ public class adminZ_MWebLh_PlZm : global::System.Web.UI.Page, System.Web.Session
         catch (Exception ex)
         {
             Response.Write("<script>alert('错误信息！ " + ex.Message.Replace("'", " ").Replace("\r\n", " ") + "')</script>");
+        }
+        finally
+        {
+            myConnection.Close();
         }
     }
 
