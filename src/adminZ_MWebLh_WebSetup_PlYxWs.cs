@@ -382,12 +382,16 @@ public class adminZ_MWebLh_WebSetup_PlYxWs : global::System.Web.UI.Page, System.
                 + er.Message.ToString().Replace("'", " ").Replace("\r\n", " ") 
                 + "')</script>");
         }
+        finally
+        {
+            myConnection.Close();
+        }
     }
 
     /// <summary>
     /// Fills stake counts and amounts for one class from v_tmwinchipsum, summed per group for the
-    /// current draw, company and class_id prefix. Any error returns false without a message, so the
-    /// links keep "0".
+    /// current draw, company and class_id prefix. Any error is shown in an alert and returns false,
+    /// so the links keep "0".
     /// </summary>
     private bool Chip_Money_Get(string vtmClassId)
     {
@@ -440,12 +444,14 @@ public class adminZ_MWebLh_WebSetup_PlYxWs : global::System.Web.UI.Page, System.
             return true;
 
         } 
-        catch (System.Data.OleDb.OleDbException) 
+        catch (System.Data.OleDb.OleDbException er) 
         {
+            Response.Write("<script>alert('提示信息！ " + er.Message.ToString().Replace("'", " ").Replace("\r\n", " ") + " ')</script>");
             return false;
         }
-        catch (Exception) 
+        catch (Exception er) 
         {
+            Response.Write("<script>alert('错误信息！ " + er.Message.ToString().Replace("'", " ").Replace("\r\n", " ") + "')</script>");
             return false;
         }
     }
@@ -585,6 +591,7 @@ public class adminZ_MWebLh_WebSetup_PlYxWs : global::System.Web.UI.Page, System.
     /// </summary>
     private void tmplshow(string tmClassId) 
     {
+        OleDbDataReader myReader = null;
         try 
         {
             string tmpTable = "v_tmtype_a";
@@ -595,7 +602,8 @@ public class adminZ_MWebLh_WebSetup_PlYxWs : global::System.Web.UI.Page, System.
 
             string lSubShow = Session["SubShow"].ToString();
 
-            // A missing or unknown ltype falls back to the tier A view.
+            // An empty or unknown ltype falls back to the tier A view. Without the key the read
+            // above throws, as it does in Chip_Money_Get and ButOk_Click, and the catch shows it.
             switch (ltype) 
             {
                 case "LA":
@@ -665,7 +673,7 @@ public class adminZ_MWebLh_WebSetup_PlYxWs : global::System.Web.UI.Page, System.
                 vtmClassTypePl = "0.1";
             }
 
-            OleDbDataReader myReader = myCommand.ExecuteReader();
+            myReader = myCommand.ExecuteReader();
 
             String AdminLevel = Session["AdminLevel"].ToString();
 
@@ -711,6 +719,10 @@ public class adminZ_MWebLh_WebSetup_PlYxWs : global::System.Web.UI.Page, System.
         {
             Response.Write("<script>alert('错误信息！ " 
                 + er.Message.ToString().Replace("'", " ").Replace("\r\n", " ") + "')</script>");
+        }
+        finally
+        {
+            if (myReader != null) myReader.Close();
         }
     }
 
@@ -897,6 +909,8 @@ public class adminZ_MWebLh_WebSetup_PlYxWs : global::System.Web.UI.Page, System.
 
             // Page_Load closes the shared connection before this event runs, so it has to be
             // opened again here.
+            bool lSaved = true;
+
             myConnection.Open();
             // The ltype query value is passed on as the tier code (LA to LG) that picks which
             // columns get updated.
@@ -977,19 +991,19 @@ public class adminZ_MWebLh_WebSetup_PlYxWs : global::System.Web.UI.Page, System.
                             switch (vLTmpType) 
                             {
                                 case "sx6yA":
-                                    TmplUpdateA(AdminLevel, lclass, 
+                                    lSaved &= TmplUpdateA(AdminLevel, lclass, 
                                         "sx6y", vtmClassId, vSaveTmp, 
                                         "0", "0", "0", "0", "0", "0", "0");
                                     break;
 
                                 case "sx6nA":
-                                    TmplUpdateA(AdminLevel, lclass, "sx6n", 
+                                    lSaved &= TmplUpdateA(AdminLevel, lclass, "sx6n", 
                                         vtmClassId, vSaveTmp, "0", "0", 
                                         "0", "0", "0", "0", "0");
                                     break;
 
                                 default:
-                                    TmplUpdate(AdminLevel, lclass, vLTmpType, 
+                                    lSaved &= TmplUpdate(AdminLevel, lclass, vLTmpType, 
                                         vtmClassId, vSaveTmp, lPlAValue, 
                                         lPlBValue, lPlCValue, lPlDValue, 
                                         lPlEValue, lPlFValue, lPlGValue);
@@ -1002,7 +1016,10 @@ public class adminZ_MWebLh_WebSetup_PlYxWs : global::System.Web.UI.Page, System.
 
             myConnection.Close();
 
-            Response.Write("<script>alert('提示信息！赔率提交完成！')</script>");
+            if (lSaved)
+            {
+                Response.Write("<script>alert('提示信息！赔率提交完成！')</script>");
+            }
 
         } 
         catch (System.Data.OleDb.OleDbException er) 
@@ -1015,6 +1032,10 @@ public class adminZ_MWebLh_WebSetup_PlYxWs : global::System.Web.UI.Page, System.
         {
             Response.Write("<script>alert('错误信息！ " 
                 + er.Message.ToString().Replace("'", " ").Replace("\r\n", " ") + "')</script>");
+        }
+        finally
+        {
+            myConnection.Close();
         }
     }
 
@@ -1219,10 +1240,10 @@ public class adminZ_MWebLh_WebSetup_PlYxWs : global::System.Web.UI.Page, System.
                 default:
 
                     // Any non-flag value must parse as a plain decimal before it is placed into
-                    // the SQL text.
+                    // the SQL text; anything else throws, and the catch reports it.
                     if (!IsNumericValue(sqlstr))
                     {
-                        return false;
+                        throw new FormatException("赔率格式错误：" + sqlstr);
                     }
 
                     if (lPlAValue == "0") 
@@ -1283,7 +1304,7 @@ public class adminZ_MWebLh_WebSetup_PlYxWs : global::System.Web.UI.Page, System.
     /// <summary>
     /// Applies one odds, suspend or reopen edit to one group of the tmtype table, scoped by
     /// caption, class and the session's CoNo. When a row changes, the group's cell is redrawn.
-    /// Returns false on a non-numeric value or any error; errors are also reported in an alert.
+    /// Returns false on a non-numeric value or any other error, after reporting it in an alert.
     /// </summary>
     bool TmplUpdate(string AdminLevel, string tmClassId,
         string TmCaption, string vTmType, string TmPl,
@@ -1480,11 +1501,11 @@ public class adminZ_MWebLh_WebSetup_PlYxWs : global::System.Web.UI.Page, System.
                 default:
 
                     // sqlstr is concatenated straight into the SET clause, so only plain decimals
-                    // are let through: an optional sign, digits and a point. Anything else returns
-                    // false without touching the database.
+                    // are let through: an optional sign, digits and a point. Anything else throws
+                    // without touching the database, and the catch reports it.
                     if (!IsNumericValue(sqlstr))
                     {
-                        return false;
+                        throw new FormatException("赔率格式错误：" + sqlstr);
                     }
 
                     // lPlAValue is "0" only when the linked checkbox was ticked in ButOk_Click. In
