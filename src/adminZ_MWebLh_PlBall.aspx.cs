@@ -243,7 +243,7 @@ public partial class adminZ_MWebLh_PlBall : System.Web.UI.Page, System.Web.Sessi
             {
                 // Every caption returned must have an "HL" + caption control on the page. A
                 // missing one makes the cast result null, and the loop then stops with an error
-                // alert.
+                // alert; the finally below still closes the reader.
                 HyperLink myHyperLink = (HyperLink)(this.FindControl("HL" + myOleDbDataReader["TmTypeCaption"].ToString()));
                 myHyperLink.Text = "0";
                 plValueBrowse(AdminLevel, myOleDbDataReader["TmTypeCaption"].ToString(), myOleDbDataReader["TmTypeStop"].ToString(), decimal.Parse(myOleDbDataReader["TmTypePl"].ToString()).ToString("0.###"), SelPlValue);
