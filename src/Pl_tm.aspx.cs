@@ -12,9 +12,6 @@ using System.Data.OleDb;
 public partial class adminZ_MWebLh_PlTm : System.Web.UI.Page
 {
     private OleDbConnection myConnection;
-    private double[] mTmDataJe = new double[50];
-    private double[] mTmDataPl = new double[50];
-    private double[] mTmTypePlJe = new double[50];
     protected void Page_Load(object sender, EventArgs e)
     {
         try
@@ -115,22 +112,21 @@ public partial class adminZ_MWebLh_PlTm : System.Web.UI.Page
             ltype = Request.QueryString["ltype"].ToString();
             lpct = Request.QueryString["pct"].ToString();
             lSubShow = Session["SubShow"].ToString();
-            ClsDataManage ldataGridViewCommand = new ClsDataManage(Application["TimeZone"].ToString());
-            ldataGridViewCommand.SetMyConnection = myConnection;
+            ClsDataManage lDataManage = new ClsDataManage(Application["TimeZone"].ToString());
+            lDataManage.SetMyConnection = myConnection;
             String mySelectQuery = "SELECT   TmTypeId,sum( Chip_Number) as Chip_Number,sum(tmje) as tmje , TmTypeCaption" +
                         "   FROM v_tmwinchipsum " +
                         "WHERE  tmDateNo =" + Session["tmwinno"] + " and CoNo='" + Session["CoNo"] + "' and tmClassId ='" + vtmClassId + "'  and class_id like '" + Session["class_id"] + "%' group by " +
                         " tmDateNo,TmTypeId,TmTypeCaption   ORDER BY TmTypeId ";
             DataSet DS = new DataSet();
-            ldataGridViewCommand.GetDataSet(this.Page, ref DS, mySelectQuery);
-            String lwear;
-            lwear = Session["AdminLevel"].ToString();
-            for (int currX = 0; currX < DS.Tables[0].Rows.Count; currX++)
+            lDataManage.GetDataSet(this.Page, ref DS, mySelectQuery);
+            String AdminLevel;
+            AdminLevel = Session["AdminLevel"].ToString();
+            for (int i = 0; i < DS.Tables[0].Rows.Count; i++)
             {
-                int currRow = currX;
-                DataRow DataRow = DS.Tables[0].Rows[currRow];
-                tmjeshow(lwear, DataRow["TmTypeCaption"].ToString(),
-                    DataRow["tmje"].ToString(), DataRow["Chip_Number"].ToString(), DataRow["TmTypeId"].ToString(), ltype, lpct, lSubShow);
+                DataRow lRow = DS.Tables[0].Rows[i];
+                tmjeshow(AdminLevel, lRow["TmTypeCaption"].ToString(),
+                    lRow["tmje"].ToString(), lRow["Chip_Number"].ToString(), lRow["TmTypeId"].ToString(), ltype, lpct, lSubShow);
             }
             DS.Clear(); DS.Dispose();
             return true;
@@ -149,9 +145,9 @@ public partial class adminZ_MWebLh_PlTm : System.Web.UI.Page
 
     private void PlDiffShow()
     {
-        String mSelectQuery = "tmClassId ='01' or tmClassId ='41' or tmClassId ='02' or tmClassId ='03' or tmClassId ='04' or tmClassId ='06' or tmClassId ='07'  or tmClassId ='37' ";
+        String mWhere = "tmClassId ='01' or tmClassId ='41' or tmClassId ='02' or tmClassId ='03' or tmClassId ='04' or tmClassId ='06' or tmClassId ='07'  or tmClassId ='37' ";
 
-        OleDbCommand myCommand = new OleDbCommand("SELECT  SysId, TmClassId, TmClassName,  CoNo, TmSetupAuto, TmJe,Round(TmPlB,3) as TmPlB,Round(TmPlC,3) as TmPlC,Round(TmPlD,3) as TmPlD,Round(TmPlE,3) as TmPlE,Round(TmPlF,3) as TmPlF,Round(TmPlG,3) as TmPlG  FROM tmplsetupauto where (" + mSelectQuery + ") and CoNo = ?  Order by TmClassId ", myConnection);
+        OleDbCommand myCommand = new OleDbCommand("SELECT  SysId, TmClassId, TmClassName,  CoNo, TmSetupAuto, TmJe,Round(TmPlB,3) as TmPlB,Round(TmPlC,3) as TmPlC,Round(TmPlD,3) as TmPlD,Round(TmPlE,3) as TmPlE,Round(TmPlF,3) as TmPlF,Round(TmPlG,3) as TmPlG  FROM tmplsetupauto where (" + mWhere + ") and CoNo = ?  Order by TmClassId ", myConnection);
         myCommand.Parameters.AddWithValue("@CoNo", Session["CoNo"].ToString());
         OleDbDataReader myReader = myCommand.ExecuteReader();
         HtmlTableRow trRow;
@@ -272,14 +268,14 @@ public partial class adminZ_MWebLh_PlTm : System.Web.UI.Page
                 lshow_plva = "0.5";
             }
             myReader = myCommand.ExecuteReader();
-            string lwear;
-            lwear = Session["AdminLevel"].ToString();
+            string AdminLevel;
+            AdminLevel = Session["AdminLevel"].ToString();
             while (myReader.Read())
             {
                 HyperLink mlink;
                 mlink = (HyperLink)this.FindControl("HL" + myReader["TmTypeCaption"].ToString());
                 mlink.Text = "0";
-                plValueBrowse(lwear, myReader["TmTypeCaption"].ToString(), myReader["TmTypeStop"].ToString(),
+                plValueBrowse(AdminLevel, myReader["TmTypeCaption"].ToString(), myReader["TmTypeStop"].ToString(),
                     Decimal.Parse(myReader["TmTypePl"].ToString()).ToString("0.###"), lshow_plva);
             }
             myReader.Close();
@@ -409,18 +405,18 @@ public partial class adminZ_MWebLh_PlTm : System.Web.UI.Page
                 return;
             }
             String mAdminLevel = Session["AdminLevel"].ToString(); String[] lvalue ={ };
-            String[] mPl ={ };
+            String[] mTmItems ={ };
 
             String mPlTmp = WagerTxt.Value;
-            String mtmClassId; String mTmCaption; String mvalue; String mvTmPl; String lPlAValue; String lPlBValue; String lPlCValue; String lPlDValue; String lPlEValue; String lPlFValue; String lPlGValue;
+            String mtmClassId; String mTmList; String mTmPl; String mTmCaption; String lPlAValue; String lPlBValue; String lPlCValue; String lPlDValue; String lPlEValue; String lPlFValue; String lPlGValue;
             String lPlA41Value; String lPlB41Value; String lPlC41Value; String lPlD41Value; String lPlE41Value; String lPlF41Value; String lPlG41Value;
             Label lab;
 
-            lvalue = mPlTmp.Split(char.Parse("#"));
+            lvalue = mPlTmp.Split('#');
             mtmClassId = "";
+            mTmList = "";
+            mTmPl = "";
             mTmCaption = "";
-            mvalue = "";
-            mvTmPl = "";
             lPlAValue = "";
             lPlBValue = "";
             lPlCValue = "";
@@ -465,16 +461,16 @@ public partial class adminZ_MWebLh_PlTm : System.Web.UI.Page
 
                     }
 
-                    mTmCaption = valueA.Substring(valueA.IndexOf("@") + 1);
-                    mPl = mTmCaption.Split(char.Parse(";"));
+                    mTmList = valueA.Substring(valueA.IndexOf("@") + 1);
+                    mTmItems = mTmList.Split(';');
 
-                    for (int i = 0; i < mPl.Length; i++)
+                    for (int i = 0; i < mTmItems.Length; i++)
                     {
-                        if (mPl[i] != "")
+                        if (mTmItems[i] != "")
                         {
-                            mvTmPl = mPl[i].Substring(0, mPl[i].IndexOf("$"));
-                            mvalue = mPl[i].Substring(mPl[i].IndexOf("$") + 1);
-                            lSaved &= TmplUpdate(mAdminLevel, mtmClassId, mvTmPl, ltype, mvalue, lPlAValue, lPlBValue, lPlCValue, lPlDValue, lPlEValue, lPlFValue, lPlGValue);
+                            mTmCaption = mTmItems[i].Substring(0, mTmItems[i].IndexOf("$"));
+                            mTmPl = mTmItems[i].Substring(mTmItems[i].IndexOf("$") + 1);
+                            lSaved &= TmplUpdate(mAdminLevel, mtmClassId, mTmCaption, ltype, mTmPl, lPlAValue, lPlBValue, lPlCValue, lPlDValue, lPlEValue, lPlFValue, lPlGValue);
                         }
                     }
 
@@ -517,41 +513,41 @@ public partial class adminZ_MWebLh_PlTm : System.Web.UI.Page
                         lPlG41Value = lab.Text;
 
 
-                        foreach (String value2 in mPl)
+                        foreach (String value2 in mTmItems)
                         {
                             if (value2 != "")
                             {
-                                mvTmPl = value2.Substring(0, value2.IndexOf("$"));
-                                mvalue = value2.Substring(value2.IndexOf("$") + 1);
-                                if (mvalue.Substring(0, 1).ToUpper() != "A" && mvalue.Substring(0, 1).ToUpper() != "B")
+                                mTmCaption = value2.Substring(0, value2.IndexOf("$"));
+                                mTmPl = value2.Substring(value2.IndexOf("$") + 1);
+                                if (mTmPl.Substring(0, 1).ToUpper() != "A" && mTmPl.Substring(0, 1).ToUpper() != "B")
                                 {
                                     switch (ltype)
                                     {
                                         case "LA":
                                             break;
                                         case "LB":
-                                            mvalue = (double.Parse(mvalue) - double.Parse(lPlBValue) + double.Parse(lPlB41Value)).ToString();
+                                            mTmPl = (double.Parse(mTmPl) - double.Parse(lPlBValue) + double.Parse(lPlB41Value)).ToString();
                                             break;
                                         case "LC":
-                                            mvalue = (double.Parse(mvalue) - double.Parse(lPlCValue) + double.Parse(lPlC41Value)).ToString();
+                                            mTmPl = (double.Parse(mTmPl) - double.Parse(lPlCValue) + double.Parse(lPlC41Value)).ToString();
                                             break;
                                         case "LD":
-                                            mvalue = (double.Parse(mvalue) - double.Parse(lPlDValue) + double.Parse(lPlD41Value)).ToString();
+                                            mTmPl = (double.Parse(mTmPl) - double.Parse(lPlDValue) + double.Parse(lPlD41Value)).ToString();
                                             break;
                                         case "LE":
-                                            mvalue = (double.Parse(mvalue) - double.Parse(lPlEValue) + double.Parse(lPlE41Value)).ToString();
+                                            mTmPl = (double.Parse(mTmPl) - double.Parse(lPlEValue) + double.Parse(lPlE41Value)).ToString();
                                             break;
                                         case "LF":
-                                            mvalue = (double.Parse(mvalue) - double.Parse(lPlFValue) + double.Parse(lPlF41Value)).ToString();
+                                            mTmPl = (double.Parse(mTmPl) - double.Parse(lPlFValue) + double.Parse(lPlF41Value)).ToString();
                                             break;
                                         case "LG":
-                                            mvalue = (double.Parse(mvalue) - double.Parse(lPlGValue) + double.Parse(lPlG41Value)).ToString();
+                                            mTmPl = (double.Parse(mTmPl) - double.Parse(lPlGValue) + double.Parse(lPlG41Value)).ToString();
                                             break;
                                     }
-                                    mvalue = (double.Parse(mvalue) + double.Parse(Session["tmAtoBValue"].ToString())).ToString();
+                                    mTmPl = (double.Parse(mTmPl) + double.Parse(Session["tmAtoBValue"].ToString())).ToString();
                                 }
 
-                                lSaved &= TmplUpdate(mAdminLevel, mtmClassId, mvTmPl, ltype, mvalue, lPlA41Value, lPlB41Value, lPlC41Value, lPlD41Value, lPlE41Value, lPlF41Value, lPlG41Value);
+                                lSaved &= TmplUpdate(mAdminLevel, mtmClassId, mTmCaption, ltype, mTmPl, lPlA41Value, lPlB41Value, lPlC41Value, lPlD41Value, lPlE41Value, lPlF41Value, lPlG41Value);
                             }
                         }
                     }
@@ -582,53 +578,52 @@ public partial class adminZ_MWebLh_PlTm : System.Web.UI.Page
     }
     private bool TmplUpdate(String AdminLevel, String tmClassId, String TmCaption, String vTmType, String TmPl, String lPlAValue, String lPlBValue, String lPlCValue, String lPlDValue, String lPlEValue, String lPlFValue, String lPlGValue)
     {
-        String mTmvalue; String vPlArela; String vsql; String lshow_plva;
+        String mPlColumn; String vsql; String lshow_plva;
 
         try
         {
 
-            mTmvalue = "TmTypePl";
-            vPlArela = "";
+            mPlColumn = "TmTypePl";
             vsql = "";
             switch (vTmType)
             {
                 case "LA":
-                    mTmvalue = "TmTypePl";
+                    mPlColumn = "TmTypePl";
                     vsql = "TmTypePl =" + TmPl + ",TmTypePl_b =" + TmPl + "+(" + lPlBValue + "),TmTypePl_c =" + TmPl + "+(" + lPlCValue + "),TmTypePl_d =" + TmPl +
                         "+(" + lPlDValue + "),TmTypePl_e =" + TmPl + "+(" + lPlEValue + "),TmTypePl_f =" + TmPl + "+(" + lPlFValue + "),TmTypePl_g =" + TmPl + "+(" + lPlGValue + ") ";
                     break;
                 case "LB":
-                    mTmvalue = "TmTypePl_b";
+                    mPlColumn = "TmTypePl_b";
                     vsql = "TmTypePl =" + TmPl + "-(" + lPlBValue + "),TmTypePl_b =" + TmPl + "+(" + lPlBValue + "-" + lPlBValue + "),TmTypePl_c =" + TmPl + "+(" + lPlCValue +
                         "-" + lPlBValue + "),TmTypePl_d =" + TmPl + "+(" + lPlDValue + "-" + lPlBValue + "),TmTypePl_E =" + TmPl + "+(" + lPlEValue + "-" + lPlBValue +
                         "),TmTypePl_F =" + TmPl + "+(" + lPlFValue + "-" + lPlBValue + "),TmTypePl_G =" + TmPl + "+(" + lPlGValue + "-" + lPlBValue + ") ";
                     break;
                 case "LC":
-                    mTmvalue = "TmTypePl_c";
+                    mPlColumn = "TmTypePl_c";
                     vsql = "TmTypePl =" + TmPl + "-(" + lPlCValue + "),TmTypePl_b =" + TmPl + "+(" + lPlBValue + "-" + lPlCValue + "),TmTypePl_c =" + TmPl + "+(" + lPlCValue +
                         "-" + lPlCValue + "),TmTypePl_d =" + TmPl + "+(" + lPlDValue + "-" + lPlCValue + "),TmTypePl_E =" + TmPl + "+(" + lPlEValue + "-" + lPlCValue +
                         "),TmTypePl_F =" + TmPl + "+(" + lPlFValue + "-" + lPlCValue + "),TmTypePl_G =" + TmPl + "+(" + lPlGValue + "-" + lPlCValue + ") ";
                     break;
                 case "LD":
-                    mTmvalue = "TmTypePl_d";
+                    mPlColumn = "TmTypePl_d";
                     vsql = "TmTypePl =" + TmPl + "-(" + lPlDValue + "),TmTypePl_b =" + TmPl + "+(" + lPlBValue + "-" + lPlDValue + "),TmTypePl_c =" + TmPl + "+(" + lPlCValue +
                         "-" + lPlDValue + "),TmTypePl_d =" + TmPl + "+(" + lPlDValue + "-" + lPlDValue + "),TmTypePl_E =" + TmPl + "+(" + lPlEValue + "-" + lPlDValue +
                         "),TmTypePl_F =" + TmPl + "+(" + lPlFValue + "-" + lPlDValue + "),TmTypePl_G =" + TmPl + "+(" + lPlGValue + "-" + lPlDValue + ") ";
                     break;
                 case "LE":
-                    mTmvalue = "TmTypePl_E";
+                    mPlColumn = "TmTypePl_E";
                     vsql = "TmTypePl =" + TmPl + "-(" + lPlEValue + "),TmTypePl_b =" + TmPl + "+(" + lPlBValue + "-" + lPlEValue + "),TmTypePl_c =" + TmPl + "+(" + lPlCValue +
                         "-" + lPlEValue + "),TmTypePl_d =" + TmPl + "+(" + lPlDValue + "-" + lPlEValue + "),TmTypePl_E =" + TmPl + "+(" + lPlEValue + "-" + lPlEValue +
                         "),TmTypePl_F =" + TmPl + "+(" + lPlFValue + "-" + lPlEValue + "),TmTypePl_G =" + TmPl + "+(" + lPlGValue + "-" + lPlEValue + ") ";
                     break;
                 case "LF":
-                    mTmvalue = "TmTypePl_F";
+                    mPlColumn = "TmTypePl_F";
                     vsql = "TmTypePl =" + TmPl + "-(" + lPlFValue + "),TmTypePl_b =" + TmPl + "+(" + lPlBValue + "-" + lPlFValue + "),TmTypePl_c =" + TmPl + "+(" + lPlCValue +
                         "-" + lPlFValue + "),TmTypePl_d =" + TmPl + "+(" + lPlDValue + "-" + lPlFValue + "),TmTypePl_E =" + TmPl + "+(" + lPlEValue + "-" + lPlFValue +
                         "),TmTypePl_F =" + TmPl + "+(" + lPlFValue + "-" + lPlFValue + "),TmTypePl_G =" + TmPl + "+(" + lPlGValue + "-" + lPlFValue + ") ";
                     break;
                 case "LG":
-                    mTmvalue = "TmTypePl_G";
+                    mPlColumn = "TmTypePl_G";
                     vsql = "TmTypePl =" + TmPl + "-(" + lPlGValue + "),TmTypePl_b =" + TmPl + "+(" + lPlBValue + "-" + lPlGValue + "),TmTypePl_c =" + TmPl + "+(" + lPlCValue +
                         "-" + lPlGValue + "),TmTypePl_d =" + TmPl + "+(" + lPlDValue + "-" + lPlGValue + "),TmTypePl_E =" + TmPl + "+(" + lPlEValue + "-" + lPlGValue +
                         "),TmTypePl_F =" + TmPl + "+(" + lPlFValue + "-" + lPlGValue + "),TmTypePl_G =" + TmPl + "+(" + lPlGValue + "-" + lPlGValue + ") ";
@@ -661,7 +656,7 @@ public partial class adminZ_MWebLh_PlTm : System.Web.UI.Page
                     }
                     else
                     {
-                        vSql1 = "update tmtype  set " + mTmvalue + " =" + TmPl + "  where TmTypeCaption  = ? and tmClassId = ? and  cono = ?";
+                        vSql1 = "update tmtype  set " + mPlColumn + " =" + TmPl + "  where TmTypeCaption  = ? and tmClassId = ? and  cono = ?";
                     }
                     break;
             }
