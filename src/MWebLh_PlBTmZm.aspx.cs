@@ -138,36 +138,36 @@ public partial class TmPlAdminPage : System.Web.UI.Page
         OleDbDataReader MyReader = null;
         try
         {
-            string sqlWhere;
-            sqlWhere = "v_tmtype_a";
+            string sqlView;
+            sqlView = "v_tmtype_a";
             string ltype = Request.QueryString["ltype"].ToString();
             string pct = Request.QueryString["pct"].ToString();
             string SubShow = Session["SubShow"].ToString();
             switch (ltype)
             {
                 case "LA":
-                    sqlWhere = "v_tmtype_a";
+                    sqlView = "v_tmtype_a";
                     break;
                 case "LB":
-                    sqlWhere = "v_tmtype_b";
+                    sqlView = "v_tmtype_b";
                     break;
                 case "LC":
-                    sqlWhere = "v_tmtype_c";
+                    sqlView = "v_tmtype_c";
                     break;
                 case "LD":
-                    sqlWhere = "v_tmtype_d";
+                    sqlView = "v_tmtype_d";
                     break;
                 case "LE":
-                    sqlWhere = "v_tmtype_e";
+                    sqlView = "v_tmtype_e";
                     break;
                 case "LF":
-                    sqlWhere = "v_tmtype_f";
+                    sqlView = "v_tmtype_f";
                     break;
                 case "LG":
-                    sqlWhere = "v_tmtype_g";
+                    sqlView = "v_tmtype_g";
                     break;
             }
-            OleDbCommand Mycommand = new OleDbCommand("SELECT  TmTypeCaption,tmje,tmNumber,TmTypePl, TmTypePla,  TmTypeId, TmClassId,TmTypeStop   FROM  " + sqlWhere + " WHERE tmClassId ='" + tmClassId + "'  and  cono ='" + Session["CoNo"] + "'  ORDER By TmTypeCaption ", myConnection);
+            OleDbCommand Mycommand = new OleDbCommand("SELECT  TmTypeCaption,tmje,tmNumber,TmTypePl, TmTypePla,  TmTypeId, TmClassId,TmTypeStop   FROM  " + sqlView + " WHERE tmClassId ='" + tmClassId + "'  and  cono ='" + Session["CoNo"] + "'  ORDER By TmTypeCaption ", myConnection);
             string lPlValue = "0.01";
             if (tmClassId == "41")
             {
@@ -410,7 +410,7 @@ public partial class TmPlAdminPage : System.Web.UI.Page
             string[] lTmArray = new string[0];
             string[] Tmlist = new string[0];
             string PlToArray = WagerTxt.Value;
-            string TmClass, TmCaption, TmPl, TmTypePl, lPlAValue, lPlBValue, lPlCValue, lPlDValue, lPlEValue, lPlFValue, lPlGValue;
+            string TmClass, TmCaption, TmPl, TmItems, lPlAValue, lPlBValue, lPlCValue, lPlDValue, lPlEValue, lPlFValue, lPlGValue;
             Label ltn;
             lTmArray = PlToArray.Split('#');
             TmClass = "";
@@ -437,7 +437,6 @@ public partial class TmPlAdminPage : System.Web.UI.Page
                     {
                         TmClass = "01";
                     }
-                    ltn = new Label();
                     if (ButPlValue.Checked)
                     {
                         lPlAValue = "0";
@@ -454,9 +453,9 @@ public partial class TmPlAdminPage : System.Web.UI.Page
                         ltn = (Label)FindControl("TmPlG" + TmClass);
                         lPlGValue = ltn.Text;
                     }
-                    TmTypePl = TmSetString.Substring(TmSetString.IndexOf("@") + 1);
+                    TmItems = TmSetString.Substring(TmSetString.IndexOf("@") + 1);
 
-                    Tmlist = TmTypePl.Split(';');
+                    Tmlist = TmItems.Split(';');
                     foreach (string SetString in Tmlist)
                     {
                         if (SetString != "")
@@ -497,40 +496,38 @@ public partial class TmPlAdminPage : System.Web.UI.Page
         try
         {
 
-            string lWhere = "TmTypePl";
-            string lWhere3 = "";
-            string ltmpPl;
-            ltmpPl = TmPl;
+            string lPlColumn = "TmTypePl";
+            string lSetList = "";
 
             switch (vTmType)
             {
                 case "LA":
-                    lWhere = "TmTypePl";
-                    lWhere3 = "TmTypePl =" + ltmpPl + ",TmTypePl_b =" + ltmpPl + "+(" + lPlBValue + "),TmTypePl_c =" + ltmpPl + "+(" + lPlCValue + "),TmTypePl_d =" + ltmpPl + "+(" + lPlDValue + "),TmTypePl_e =" + ltmpPl + "+(" + lPlEValue + "),TmTypePl_f =" + ltmpPl + "+(" + lPlFValue + "),TmTypePl_g =" + ltmpPl + "+(" + lPlGValue + ") ";
+                    lPlColumn = "TmTypePl";
+                    lSetList = "TmTypePl =" + TmPl + ",TmTypePl_b =" + TmPl + "+(" + lPlBValue + "),TmTypePl_c =" + TmPl + "+(" + lPlCValue + "),TmTypePl_d =" + TmPl + "+(" + lPlDValue + "),TmTypePl_e =" + TmPl + "+(" + lPlEValue + "),TmTypePl_f =" + TmPl + "+(" + lPlFValue + "),TmTypePl_g =" + TmPl + "+(" + lPlGValue + ") ";
                     break;
                 case "LB":
-                    lWhere = "TmTypePl_b";
-                    lWhere3 = "TmTypePl =" + ltmpPl + "-(" + lPlBValue + "),TmTypePl_b =" + ltmpPl + "+(" + lPlBValue + "-" + lPlBValue + "),TmTypePl_c =" + ltmpPl + "+(" + lPlCValue + "-" + lPlBValue + "),TmTypePl_d =" + ltmpPl + "+(" + lPlDValue + "-" + lPlBValue + "),TmTypePl_E =" + ltmpPl + "+(" + lPlEValue + "-" + lPlBValue + "),TmTypePl_F =" + ltmpPl + "+(" + lPlFValue + "-" + lPlBValue + "),TmTypePl_G =" + ltmpPl + "+(" + lPlGValue + "-" + lPlBValue + ") ";
+                    lPlColumn = "TmTypePl_b";
+                    lSetList = "TmTypePl =" + TmPl + "-(" + lPlBValue + "),TmTypePl_b =" + TmPl + "+(" + lPlBValue + "-" + lPlBValue + "),TmTypePl_c =" + TmPl + "+(" + lPlCValue + "-" + lPlBValue + "),TmTypePl_d =" + TmPl + "+(" + lPlDValue + "-" + lPlBValue + "),TmTypePl_E =" + TmPl + "+(" + lPlEValue + "-" + lPlBValue + "),TmTypePl_F =" + TmPl + "+(" + lPlFValue + "-" + lPlBValue + "),TmTypePl_G =" + TmPl + "+(" + lPlGValue + "-" + lPlBValue + ") ";
                     break;
                 case "LC":
-                    lWhere = "TmTypePl_c";
-                    lWhere3 = "TmTypePl =" + ltmpPl + "-(" + lPlCValue + "),TmTypePl_b =" + ltmpPl + "+(" + lPlBValue + "-" + lPlCValue + "),TmTypePl_c =" + ltmpPl + "+(" + lPlCValue + "-" + lPlCValue + "),TmTypePl_d =" + ltmpPl + "+(" + lPlDValue + "-" + lPlCValue + "),TmTypePl_E =" + ltmpPl + "+(" + lPlEValue + "-" + lPlCValue + "),TmTypePl_F =" + ltmpPl + "+(" + lPlFValue + "-" + lPlCValue + "),TmTypePl_G =" + ltmpPl + "+(" + lPlGValue + "-" + lPlCValue + ") ";
+                    lPlColumn = "TmTypePl_c";
+                    lSetList = "TmTypePl =" + TmPl + "-(" + lPlCValue + "),TmTypePl_b =" + TmPl + "+(" + lPlBValue + "-" + lPlCValue + "),TmTypePl_c =" + TmPl + "+(" + lPlCValue + "-" + lPlCValue + "),TmTypePl_d =" + TmPl + "+(" + lPlDValue + "-" + lPlCValue + "),TmTypePl_E =" + TmPl + "+(" + lPlEValue + "-" + lPlCValue + "),TmTypePl_F =" + TmPl + "+(" + lPlFValue + "-" + lPlCValue + "),TmTypePl_G =" + TmPl + "+(" + lPlGValue + "-" + lPlCValue + ") ";
                     break;
                 case "LD":
-                    lWhere = "TmTypePl_d";
-                    lWhere3 = "TmTypePl =" + ltmpPl + "-(" + lPlDValue + "),TmTypePl_b =" + ltmpPl + "+(" + lPlBValue + "-" + lPlDValue + "),TmTypePl_c =" + ltmpPl + "+(" + lPlCValue + "-" + lPlDValue + "),TmTypePl_d =" + ltmpPl + "+(" + lPlDValue + "-" + lPlDValue + "),TmTypePl_E =" + ltmpPl + "+(" + lPlEValue + "-" + lPlDValue + "),TmTypePl_F =" + ltmpPl + "+(" + lPlFValue + "-" + lPlDValue + "),TmTypePl_G =" + ltmpPl + "+(" + lPlGValue + "-" + lPlDValue + ") ";
+                    lPlColumn = "TmTypePl_d";
+                    lSetList = "TmTypePl =" + TmPl + "-(" + lPlDValue + "),TmTypePl_b =" + TmPl + "+(" + lPlBValue + "-" + lPlDValue + "),TmTypePl_c =" + TmPl + "+(" + lPlCValue + "-" + lPlDValue + "),TmTypePl_d =" + TmPl + "+(" + lPlDValue + "-" + lPlDValue + "),TmTypePl_E =" + TmPl + "+(" + lPlEValue + "-" + lPlDValue + "),TmTypePl_F =" + TmPl + "+(" + lPlFValue + "-" + lPlDValue + "),TmTypePl_G =" + TmPl + "+(" + lPlGValue + "-" + lPlDValue + ") ";
                     break;
                 case "LE":
-                    lWhere = "TmTypePl_E";
-                    lWhere3 = "TmTypePl =" + ltmpPl + "-(" + lPlEValue + "),TmTypePl_b =" + ltmpPl + "+(" + lPlBValue + "-" + lPlEValue + "),TmTypePl_c =" + ltmpPl + "+(" + lPlCValue + "-" + lPlEValue + "),TmTypePl_d =" + ltmpPl + "+(" + lPlDValue + "-" + lPlEValue + "),TmTypePl_E =" + ltmpPl + "+(" + lPlEValue + "-" + lPlEValue + "),TmTypePl_F =" + ltmpPl + "+(" + lPlFValue + "-" + lPlEValue + "),TmTypePl_G =" + ltmpPl + "+(" + lPlGValue + "-" + lPlEValue + ") ";
+                    lPlColumn = "TmTypePl_E";
+                    lSetList = "TmTypePl =" + TmPl + "-(" + lPlEValue + "),TmTypePl_b =" + TmPl + "+(" + lPlBValue + "-" + lPlEValue + "),TmTypePl_c =" + TmPl + "+(" + lPlCValue + "-" + lPlEValue + "),TmTypePl_d =" + TmPl + "+(" + lPlDValue + "-" + lPlEValue + "),TmTypePl_E =" + TmPl + "+(" + lPlEValue + "-" + lPlEValue + "),TmTypePl_F =" + TmPl + "+(" + lPlFValue + "-" + lPlEValue + "),TmTypePl_G =" + TmPl + "+(" + lPlGValue + "-" + lPlEValue + ") ";
                     break;
                 case "LF":
-                    lWhere = "TmTypePl_F";
-                    lWhere3 = "TmTypePl =" + ltmpPl + "-(" + lPlFValue + "),TmTypePl_b =" + ltmpPl + "+(" + lPlBValue + "-" + lPlFValue + "),TmTypePl_c =" + ltmpPl + "+(" + lPlCValue + "-" + lPlFValue + "),TmTypePl_d =" + ltmpPl + "+(" + lPlDValue + "-" + lPlFValue + "),TmTypePl_E =" + ltmpPl + "+(" + lPlEValue + "-" + lPlFValue + "),TmTypePl_F =" + ltmpPl + "+(" + lPlFValue + "-" + lPlFValue + "),TmTypePl_G =" + ltmpPl + "+(" + lPlGValue + "-" + lPlFValue + ") ";
+                    lPlColumn = "TmTypePl_F";
+                    lSetList = "TmTypePl =" + TmPl + "-(" + lPlFValue + "),TmTypePl_b =" + TmPl + "+(" + lPlBValue + "-" + lPlFValue + "),TmTypePl_c =" + TmPl + "+(" + lPlCValue + "-" + lPlFValue + "),TmTypePl_d =" + TmPl + "+(" + lPlDValue + "-" + lPlFValue + "),TmTypePl_E =" + TmPl + "+(" + lPlEValue + "-" + lPlFValue + "),TmTypePl_F =" + TmPl + "+(" + lPlFValue + "-" + lPlFValue + "),TmTypePl_G =" + TmPl + "+(" + lPlGValue + "-" + lPlFValue + ") ";
                     break;
                 case "LG":
-                    lWhere = "TmTypePl_G";
-                    lWhere3 = "TmTypePl =" + ltmpPl + "-(" + lPlGValue + "),TmTypePl_b =" + ltmpPl + "+(" + lPlBValue + "-" + lPlGValue + "),TmTypePl_c =" + ltmpPl + "+(" + lPlCValue + "-" + lPlGValue + "),TmTypePl_d =" + ltmpPl + "+(" + lPlDValue + "-" + lPlGValue + "),TmTypePl_E =" + ltmpPl + "+(" + lPlEValue + "-" + lPlGValue + "),TmTypePl_F =" + ltmpPl + "+(" + lPlFValue + "-" + lPlGValue + "),TmTypePl_G =" + ltmpPl + "+(" + lPlGValue + "-" + lPlGValue + ") ";
+                    lPlColumn = "TmTypePl_G";
+                    lSetList = "TmTypePl =" + TmPl + "-(" + lPlGValue + "),TmTypePl_b =" + TmPl + "+(" + lPlBValue + "-" + lPlGValue + "),TmTypePl_c =" + TmPl + "+(" + lPlCValue + "-" + lPlGValue + "),TmTypePl_d =" + TmPl + "+(" + lPlDValue + "-" + lPlGValue + "),TmTypePl_E =" + TmPl + "+(" + lPlEValue + "-" + lPlGValue + "),TmTypePl_F =" + TmPl + "+(" + lPlFValue + "-" + lPlGValue + "),TmTypePl_G =" + TmPl + "+(" + lPlGValue + "-" + lPlGValue + ") ";
                     break;
             }
             string lsStr = "";
@@ -548,14 +545,14 @@ public partial class TmPlAdminPage : System.Web.UI.Page
                     TmPl = TmPl.Substring(1);
                     break;
                 default:
-                    decimal.Parse(ltmpPl, NumberStyles.Float, CultureInfo.InvariantCulture);
+                    decimal.Parse(TmPl, NumberStyles.Float, CultureInfo.InvariantCulture);
                     if (lPlAValue == "0")
                     {
-                        lsStr = "update tmtype  set " + lWhere3 + " where TmTypeCaption  = ? and tmClassId = ? and  cono = ?";
+                        lsStr = "update tmtype  set " + lSetList + " where TmTypeCaption  = ? and tmClassId = ? and  cono = ?";
                     }
                     else
                     {
-                        lsStr = "update tmtype  set " + lWhere + " =" + ltmpPl + "  where TmTypeCaption  = ? and tmClassId = ? and  cono = ?";
+                        lsStr = "update tmtype  set " + lPlColumn + " =" + TmPl + "  where TmTypeCaption  = ? and tmClassId = ? and  cono = ?";
                     }
                     break;
             }
