@@ -18,10 +18,10 @@ public partial class adminZ_MWebLh_PlZmTm : System.Web.UI.Page
         try
         {
            myConnection = new OleDbConnection(Application["MySqlConn"].ToString());
-           SystemItemClass MyInfoTest = new SystemItemClass(Application["TimeZone"].ToString());
-           MyInfoTest.SqlConn = Application["MySqlConn"].ToString();
+           SystemItemClass MySystemItem = new SystemItemClass(Application["TimeZone"].ToString());
+           MySystemItem.SqlConn = Application["MySqlConn"].ToString();
 
-           if (!MyInfoTest.Manage_Login_Verification(this.Page, Application["ManageLogoutUrl"].ToString()))
+           if (!MySystemItem.Manage_Login_Verification(this.Page, Application["ManageLogoutUrl"].ToString()))
            {
                return;//驗証沒過，返回
            }
@@ -206,8 +206,7 @@ public partial class adminZ_MWebLh_PlZmTm : System.Web.UI.Page
                   string AdminLevel=Session["AdminLevel"].ToString();
                   for (int i = 0; i < MySet.Tables[0].Rows.Count; i++)
                   {
-                      int j = i;
-                      DataRow MyRow = MySet.Tables[0].Rows[j];
+                      DataRow MyRow = MySet.Tables[0].Rows[i];
                        tmjeshow(AdminLevel, vtmClass + MyRow["TmTypeCaption"].ToString(), MyRow["tmje"].ToString(), MyRow["Chip_Number"].ToString(), MyRow["TmTypeId"].ToString(), ltype, pct, SubShow);
                   }
                   MySet.Clear();
@@ -458,15 +457,15 @@ public partial class adminZ_MWebLh_PlZmTm : System.Web.UI.Page
            string[] vBetType = new string[] { };
            string mBetStr = WagerTxt.Value;//大項 ID@賠率$
 
-           vBetStr = mBetStr.Split(char.Parse("#"));
+           vBetStr = mBetStr.Split('#');
            string TmClassId;
-           string TmType;
+           string TmItems;
            string TmCaption;
            string sTmPl;
            string lPlBValue, lPlCValue, lPlDValue, lPlEValue, lPlFValue, lPlGValue;
 
            TmClassId = "";
-           TmType = "";
+           TmItems = "";
            TmCaption = "";
            sTmPl = "";
            lPlBValue = "";
@@ -481,7 +480,7 @@ public partial class adminZ_MWebLh_PlZmTm : System.Web.UI.Page
            bool lSaved = true;
            myConnection.Open();
            string pltype = "";
-           string p3p5 = "";
+           string lPlAValue = "";
 
            pltype = Request.QueryString["ltype"].ToString();
 
@@ -496,12 +495,12 @@ public partial class adminZ_MWebLh_PlZmTm : System.Web.UI.Page
                    }
 
 
-                   Label lplshow = new Label();
+                   Label lplshow;
 
                    
                    if (ButPlValue.Checked)
                    {
-                    p3p5 = "0";
+                    lPlAValue = "0";
                     lplshow = (Label)this.FindControl("TmPlB" + TmClassId);
                     lPlBValue = lplshow.Text;
 
@@ -521,8 +520,8 @@ public partial class adminZ_MWebLh_PlZmTm : System.Web.UI.Page
                      lPlGValue = lplshow.Text;
                    }
                   
-                   TmType = BetStrOne.Substring(BetStrOne.IndexOf("@") + 1);
-                   vBetType = TmType.Split(char.Parse(";"));
+                   TmItems = BetStrOne.Substring(BetStrOne.IndexOf("@") + 1);
+                   vBetType = TmItems.Split(';');
 
 
                    foreach (string BetOne in vBetType)
@@ -533,7 +532,7 @@ public partial class adminZ_MWebLh_PlZmTm : System.Web.UI.Page
 
                            sTmPl = BetOne.Substring(BetOne.IndexOf("$") + 1);
 
-                           lSaved &= TmplUpdate(AdminLevel, TmClassId, TmCaption, pltype, sTmPl, p3p5, lPlBValue, lPlCValue, lPlDValue, lPlEValue, lPlFValue, lPlGValue);
+                           lSaved &= TmplUpdate(AdminLevel, TmClassId, TmCaption, pltype, sTmPl, lPlAValue, lPlBValue, lPlCValue, lPlDValue, lPlEValue, lPlFValue, lPlGValue);
                        }
                    }
                }
@@ -568,38 +567,36 @@ public partial class adminZ_MWebLh_PlZmTm : System.Web.UI.Page
         {
             string vField = "TmTypePl";
             string lSql = "";
-            string lTmPlValue = "";
-            lTmPlValue = TmPl;
 
         switch (vTmType)
         {
             case "LA":
                 vField = "TmTypePl"; 
-                lSql = "TmTypePl =" + lTmPlValue + ",TmTypePl_b =" + lTmPlValue + "+(" + lPlBValue + "),TmTypePl_c =" + lTmPlValue + "+(" + lPlCValue + "),TmTypePl_d =" + lTmPlValue + "+(" + lPlDValue + "),TmTypePl_e =" + lTmPlValue + "+(" + lPlEValue + "),TmTypePl_f =" + lTmPlValue + "+(" + lPlFValue + "),TmTypePl_g =" + lTmPlValue + "+(" + lPlGValue + ") ";
+                lSql = "TmTypePl =" + TmPl + ",TmTypePl_b =" + TmPl + "+(" + lPlBValue + "),TmTypePl_c =" + TmPl + "+(" + lPlCValue + "),TmTypePl_d =" + TmPl + "+(" + lPlDValue + "),TmTypePl_e =" + TmPl + "+(" + lPlEValue + "),TmTypePl_f =" + TmPl + "+(" + lPlFValue + "),TmTypePl_g =" + TmPl + "+(" + lPlGValue + ") ";
                 break;
             case "LB":
                 vField = "TmTypePl_b"; 
-                lSql = "TmTypePl =" + lTmPlValue + "-(" + lPlBValue + "),TmTypePl_b =" + lTmPlValue + "+(" + lPlBValue + "-" + lPlBValue + "),TmTypePl_c =" + lTmPlValue + "+(" + lPlCValue + "-" + lPlBValue + "),TmTypePl_d =" + lTmPlValue + "+(" + lPlDValue + "-" + lPlBValue + "),TmTypePl_E =" + lTmPlValue + "+(" + lPlEValue + "-" + lPlBValue + "),TmTypePl_F =" + lTmPlValue + "+(" + lPlFValue + "-" + lPlBValue + "),TmTypePl_G =" + lTmPlValue + "+(" + lPlGValue + "-" + lPlBValue + ") ";
+                lSql = "TmTypePl =" + TmPl + "-(" + lPlBValue + "),TmTypePl_b =" + TmPl + "+(" + lPlBValue + "-" + lPlBValue + "),TmTypePl_c =" + TmPl + "+(" + lPlCValue + "-" + lPlBValue + "),TmTypePl_d =" + TmPl + "+(" + lPlDValue + "-" + lPlBValue + "),TmTypePl_E =" + TmPl + "+(" + lPlEValue + "-" + lPlBValue + "),TmTypePl_F =" + TmPl + "+(" + lPlFValue + "-" + lPlBValue + "),TmTypePl_G =" + TmPl + "+(" + lPlGValue + "-" + lPlBValue + ") ";
                 break;
             case "LC":
                 vField = "TmTypePl_c";
-                lSql = "TmTypePl =" + lTmPlValue + "-(" + lPlCValue + "),TmTypePl_b =" + lTmPlValue + "+(" + lPlBValue + "-" + lPlCValue + "),TmTypePl_c =" + lTmPlValue + "+(" + lPlCValue + "-" + lPlCValue + "),TmTypePl_d =" + lTmPlValue + "+(" + lPlDValue + "-" + lPlCValue + "),TmTypePl_E =" + lTmPlValue + "+(" + lPlEValue + "-" + lPlCValue + "),TmTypePl_F =" + lTmPlValue + "+(" + lPlFValue + "-" + lPlCValue + "),TmTypePl_G =" + lTmPlValue + "+(" + lPlGValue + "-" + lPlCValue + ") ";
+                lSql = "TmTypePl =" + TmPl + "-(" + lPlCValue + "),TmTypePl_b =" + TmPl + "+(" + lPlBValue + "-" + lPlCValue + "),TmTypePl_c =" + TmPl + "+(" + lPlCValue + "-" + lPlCValue + "),TmTypePl_d =" + TmPl + "+(" + lPlDValue + "-" + lPlCValue + "),TmTypePl_E =" + TmPl + "+(" + lPlEValue + "-" + lPlCValue + "),TmTypePl_F =" + TmPl + "+(" + lPlFValue + "-" + lPlCValue + "),TmTypePl_G =" + TmPl + "+(" + lPlGValue + "-" + lPlCValue + ") ";
                 break;
             case "LD":
                 vField = "TmTypePl_d"; 
-                lSql = "TmTypePl =" + lTmPlValue + "-(" + lPlDValue + "),TmTypePl_b =" + lTmPlValue + "+(" + lPlBValue + "-" + lPlDValue + "),TmTypePl_c =" + lTmPlValue + "+(" + lPlCValue + "-" + lPlDValue + "),TmTypePl_d =" + lTmPlValue + "+(" + lPlDValue + "-" + lPlDValue + "),TmTypePl_E =" + lTmPlValue + "+(" + lPlEValue + "-" + lPlDValue + "),TmTypePl_F =" + lTmPlValue + "+(" + lPlFValue + "-" + lPlDValue + "),TmTypePl_G =" + lTmPlValue + "+(" + lPlGValue + "-" + lPlDValue + ") ";
+                lSql = "TmTypePl =" + TmPl + "-(" + lPlDValue + "),TmTypePl_b =" + TmPl + "+(" + lPlBValue + "-" + lPlDValue + "),TmTypePl_c =" + TmPl + "+(" + lPlCValue + "-" + lPlDValue + "),TmTypePl_d =" + TmPl + "+(" + lPlDValue + "-" + lPlDValue + "),TmTypePl_E =" + TmPl + "+(" + lPlEValue + "-" + lPlDValue + "),TmTypePl_F =" + TmPl + "+(" + lPlFValue + "-" + lPlDValue + "),TmTypePl_G =" + TmPl + "+(" + lPlGValue + "-" + lPlDValue + ") ";
                 break;
             case "LE":
                 vField = "TmTypePl_E";
-                lSql = "TmTypePl =" + lTmPlValue + "-(" + lPlEValue + "),TmTypePl_b =" + lTmPlValue + "+(" + lPlBValue + "-" + lPlEValue + "),TmTypePl_c =" + lTmPlValue + "+(" + lPlCValue + "-" + lPlEValue + "),TmTypePl_d =" + lTmPlValue + "+(" + lPlDValue + "-" + lPlEValue + "),TmTypePl_E =" + lTmPlValue + "+(" + lPlEValue + "-" + lPlEValue + "),TmTypePl_F =" + lTmPlValue + "+(" + lPlFValue + "-" + lPlEValue + "),TmTypePl_G =" + lTmPlValue + "+(" + lPlGValue + "-" + lPlEValue + ") ";
+                lSql = "TmTypePl =" + TmPl + "-(" + lPlEValue + "),TmTypePl_b =" + TmPl + "+(" + lPlBValue + "-" + lPlEValue + "),TmTypePl_c =" + TmPl + "+(" + lPlCValue + "-" + lPlEValue + "),TmTypePl_d =" + TmPl + "+(" + lPlDValue + "-" + lPlEValue + "),TmTypePl_E =" + TmPl + "+(" + lPlEValue + "-" + lPlEValue + "),TmTypePl_F =" + TmPl + "+(" + lPlFValue + "-" + lPlEValue + "),TmTypePl_G =" + TmPl + "+(" + lPlGValue + "-" + lPlEValue + ") ";
                 break;
             case "LF":
                 vField = "TmTypePl_F";
-                lSql = "TmTypePl =" + lTmPlValue + "-(" + lPlFValue + "),TmTypePl_b =" + lTmPlValue + "+(" + lPlBValue + "-" + lPlFValue + "),TmTypePl_c =" + lTmPlValue + "+(" + lPlCValue + "-" + lPlFValue + "),TmTypePl_d =" + lTmPlValue + "+(" + lPlDValue + "-" + lPlFValue + "),TmTypePl_E =" + lTmPlValue + "+(" + lPlEValue + "-" + lPlFValue + "),TmTypePl_F =" + lTmPlValue + "+(" + lPlFValue + "-" + lPlFValue + "),TmTypePl_G =" + lTmPlValue + "+(" + lPlGValue + "-" + lPlFValue + ") ";
+                lSql = "TmTypePl =" + TmPl + "-(" + lPlFValue + "),TmTypePl_b =" + TmPl + "+(" + lPlBValue + "-" + lPlFValue + "),TmTypePl_c =" + TmPl + "+(" + lPlCValue + "-" + lPlFValue + "),TmTypePl_d =" + TmPl + "+(" + lPlDValue + "-" + lPlFValue + "),TmTypePl_E =" + TmPl + "+(" + lPlEValue + "-" + lPlFValue + "),TmTypePl_F =" + TmPl + "+(" + lPlFValue + "-" + lPlFValue + "),TmTypePl_G =" + TmPl + "+(" + lPlGValue + "-" + lPlFValue + ") ";
                 break;
             case "LG":
                 vField = "TmTypePl_G";
-                lSql = "TmTypePl =" + lTmPlValue + "-(" + lPlGValue + "),TmTypePl_b =" + lTmPlValue + "+(" + lPlBValue + "-" + lPlGValue + "),TmTypePl_c =" + lTmPlValue + "+(" + lPlCValue + "-" + lPlGValue + "),TmTypePl_d =" + lTmPlValue + "+(" + lPlDValue + "-" + lPlGValue + "),TmTypePl_E =" + lTmPlValue + "+(" + lPlEValue + "-" + lPlGValue + "),TmTypePl_F =" + lTmPlValue + "+(" + lPlFValue + "-" + lPlGValue + "),TmTypePl_G =" + lTmPlValue + "+(" + lPlGValue + "-" + lPlGValue + ") ";
+                lSql = "TmTypePl =" + TmPl + "-(" + lPlGValue + "),TmTypePl_b =" + TmPl + "+(" + lPlBValue + "-" + lPlGValue + "),TmTypePl_c =" + TmPl + "+(" + lPlCValue + "-" + lPlGValue + "),TmTypePl_d =" + TmPl + "+(" + lPlDValue + "-" + lPlGValue + "),TmTypePl_E =" + TmPl + "+(" + lPlEValue + "-" + lPlGValue + "),TmTypePl_F =" + TmPl + "+(" + lPlFValue + "-" + lPlGValue + "),TmTypePl_G =" + TmPl + "+(" + lPlGValue + "-" + lPlGValue + ") ";
                 break;
         }
 
@@ -622,9 +619,9 @@ public partial class adminZ_MWebLh_PlZmTm : System.Web.UI.Page
                 break;
             default:
                 decimal lPlNumber;
-                if (!decimal.TryParse(lTmPlValue, NumberStyles.Float, CultureInfo.InvariantCulture, out lPlNumber))
+                if (!decimal.TryParse(TmPl, NumberStyles.Float, CultureInfo.InvariantCulture, out lPlNumber))
                 {
-                    throw new FormatException("赔率格式错误：" + lTmPlValue);
+                    throw new FormatException("赔率格式错误：" + TmPl);
                 }
 
                 if (lPlAValue == "0")
@@ -634,7 +631,7 @@ public partial class adminZ_MWebLh_PlZmTm : System.Web.UI.Page
                 else
                 {
 
-                    sql = "update tmtype  set " + vField + " =" + lTmPlValue + "  where TmTypeCaption  = ? and tmClassId = ? and  cono = ?";
+                    sql = "update tmtype  set " + vField + " =" + TmPl + "  where TmTypeCaption  = ? and tmClassId = ? and  cono = ?";
 
 
                 }
