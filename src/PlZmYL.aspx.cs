@@ -16,16 +16,16 @@ public partial class adminZ_MWebLh_PlZmYL : System.Web.UI.Page
         try
         {
             myConnection = new OleDbConnection(Application["MySqlConn"].ToString());
-            SystemItemClass webitem = new SystemItemClass(Application["TimeZone"].ToString());
-            webitem.SqlConn = Application["MySqlConn"].ToString();
-            if (webitem.Manage_Login_Verification(this.Page, Application["ManageLogoutUrl"].ToString()) == false)
+            SystemItemClass systemItem = new SystemItemClass(Application["TimeZone"].ToString());
+            systemItem.SqlConn = Application["MySqlConn"].ToString();
+            if (systemItem.Manage_Login_Verification(this.Page, Application["ManageLogoutUrl"].ToString()) == false)
             {
                 return;
             }
             LabNowDate.Text = ClsGetNow.GetNowTimeZone(Application["TimeZone"].ToString()).ToString("MM-dd HH:mm");             
             Labtmwinno.InnerHtml = Session["tmwinName"].ToString();
-            DateTime ldr = DateTime.Parse(Session["tmwindate"].ToString());
-            Labtmwindate.InnerHtml = ldr.ToString("MM-dd") + "<br>" + ldr.ToString("HH:mm");
+            DateTime lwindate = DateTime.Parse(Session["tmwindate"].ToString());
+            Labtmwindate.InnerHtml = lwindate.ToString("MM-dd") + "<br>" + lwindate.ToString("HH:mm");
             // Lower admins see neither the odds controls nor the spread table. When the period is
             // not in "play" they see no item grid either, and no database work is done.
             if (Session["AdminLevel"].ToString() != "0")
@@ -83,11 +83,11 @@ public partial class adminZ_MWebLh_PlZmYL : System.Web.UI.Page
     {
         try
         {
-            string lltype = Request.QueryString["ltype"].ToString();
+            string ltype = Request.QueryString["ltype"].ToString();
             string lpct = Request.QueryString["pct"].ToString();
             string lSubShow = Session["SubShow"].ToString();
-            ClsDataManage ClsDataManage = new ClsDataManage(Application["TimeZone"].ToString());
-            ClsDataManage.SetMyConnection = myConnection;
+            ClsDataManage MyDataManage = new ClsDataManage(Application["TimeZone"].ToString());
+            MyDataManage.SetMyConnection = myConnection;
             // Session values and vtmClassId are spliced directly into this text. tmwinno is
             // unquoted, so it has to be numeric.
             string SqlCmd = "SELECT "+
@@ -109,14 +109,13 @@ public partial class adminZ_MWebLh_PlZmYL : System.Web.UI.Page
                             " ORDER BY "+
                                   "TmTypeId ";
             DataSet MySet = new DataSet();
-            ClsDataManage.GetDataSet(this.Page, ref MySet, SqlCmd);
+            MyDataManage.GetDataSet(this.Page, ref MySet, SqlCmd);
 
             string AdminLevel = Session["AdminLevel"].ToString();
             for (int iRow = 0; iRow < MySet.Tables[0].Rows.Count; iRow++)
             {
-                int Row = iRow;
-                DataRow MyRow = MySet.Tables[0].Rows[Row];
-                tmjeshow(AdminLevel, MyRow["TmTypeCaption"].ToString(), MyRow["tmje"].ToString(), MyRow["Chip_Number"].ToString(), MyRow["TmTypeId"].ToString(), lltype, lpct, lSubShow);                
+                DataRow MyRow = MySet.Tables[0].Rows[iRow];
+                tmjeshow(AdminLevel, MyRow["TmTypeCaption"].ToString(), MyRow["tmje"].ToString(), MyRow["Chip_Number"].ToString(), MyRow["TmTypeId"].ToString(), ltype, lpct, lSubShow);                
             }
             MySet.Clear();
             MySet.Dispose();
@@ -156,13 +155,13 @@ public partial class adminZ_MWebLh_PlZmYL : System.Web.UI.Page
                 case "LF": TableName = "v_tmtype_f"; break;
                 case "LG": TableName = "v_tmtype_g"; break;
             }
-            OleDbCommand iRecordSet = new OleDbCommand("SELECT  TmTypeCaption,tmje,tmNumber,TmTypePl, TmTypePla,  TmTypeId, TmClassId,TmTypeStop " +
+            OleDbCommand iCommand = new OleDbCommand("SELECT  TmTypeCaption,tmje,tmNumber,TmTypePl, TmTypePla,  TmTypeId, TmClassId,TmTypeStop " +
                  "  FROM  " + TableName + " " +
                  " WHERE tmClassId =?" +
                  "  and  cono =?" +
                  "  ORDER By TmTypeCaption ", myConnection);
-            iRecordSet.Parameters.AddWithValue("@tmClassId", tmClassId);
-            iRecordSet.Parameters.AddWithValue("@cono", Convert.ToString(Session["CoNo"]));
+            iCommand.Parameters.AddWithValue("@tmClassId", tmClassId);
+            iCommand.Parameters.AddWithValue("@cono", Convert.ToString(Session["CoNo"]));
 
             string lPlValue="0.01";
             // Classes shown here are 16, 17, 18 and 35, so this branch never fires from Page_Load
@@ -171,14 +170,14 @@ public partial class adminZ_MWebLh_PlZmYL : System.Web.UI.Page
             {
                 lPlValue = "0.1";
             }
-            iReader = iRecordSet.ExecuteReader();
+            iReader = iCommand.ExecuteReader();
             string AdminLevel = Session["AdminLevel"].ToString();
             while (iReader.Read())
             {
                 // Every item caption must match an HL control on the page. If one is missing, the
                 // null throws and the rest of the class is not shown.
-                HyperLink tmNumber = (HyperLink)this.FindControl("HL" + iReader["TmTypeCaption"].ToString());
-                tmNumber.Text = "0";
+                HyperLink tmLink = (HyperLink)this.FindControl("HL" + iReader["TmTypeCaption"].ToString());
+                tmLink.Text = "0";
                 // "0.###" drops trailing zeros, so 1.950 shows as 1.95. A non-numeric stored value
                 // throws.
                 plValueBrowse(AdminLevel, iReader["TmTypeCaption"].ToString(), iReader["TmTypeStop"].ToString(), decimal.Parse(iReader["TmTypePl"].ToString()).ToString("0.###"), lPlValue);
@@ -205,13 +204,13 @@ public partial class adminZ_MWebLh_PlZmYL : System.Web.UI.Page
     /// </summary>
     private void PlDiffShow()
     {
-        string strSQLType = "tmClassId ='16' or tmClassId ='17' or tmClassId ='18' or tmClassId ='35' ";
-        OleDbCommand iRecordSet = new OleDbCommand("SELECT " +
+        string strSQLWhere = "tmClassId ='16' or tmClassId ='17' or tmClassId ='18' or tmClassId ='35' ";
+        OleDbCommand iCommand = new OleDbCommand("SELECT " +
                       " SysId, TmClassId, TmClassName,  CoNo, " +
                       " TmSetupAuto, TmJe,Round(TmPlB,3) as TmPlB,Round(TmPlC,3) as TmPlC,Round(TmPlD,3) as TmPlD,Round(TmPlE,3) as TmPlE,Round(TmPlF,3) as TmPlF,Round(TmPlG,3) as TmPlG " +
-                      " FROM tmplsetupauto where ("+strSQLType+") and CoNo = ?  Order by TmClassId ", myConnection);
-        iRecordSet.Parameters.AddWithValue("@CoNo", Session["CoNo"].ToString());
-        OleDbDataReader iReader = iRecordSet.ExecuteReader();
+                      " FROM tmplsetupauto where ("+strSQLWhere+") and CoNo = ?  Order by TmClassId ", myConnection);
+        iCommand.Parameters.AddWithValue("@CoNo", Session["CoNo"].ToString());
+        OleDbDataReader iReader = iCommand.ExecuteReader();
         int tRow= 0;
         while (iReader.Read())
         {
@@ -333,25 +332,25 @@ public partial class adminZ_MWebLh_PlZmYL : System.Web.UI.Page
     {
         try
         {
-            HyperLink tmNumber = (HyperLink)this.FindControl("HL" + TmCaption);
+            HyperLink tmLink = (HyperLink)this.FindControl("HL" + TmCaption);
             // pct chooses the display: 1 shows the count only, 2 shows the stake only, and
             // anything else shows count/stake.
             switch (lpct)
             {
-                case "0": tmNumber.Text = vtmNumber + "/" + vtmje; break;
-                case "1": tmNumber.Text = vtmNumber; break;
-                case "2": tmNumber.Text = vtmje; break;
-                default: tmNumber.Text = vtmNumber + "/" + vtmje; break;
+                case "0": tmLink.Text = vtmNumber + "/" + vtmje; break;
+                case "1": tmLink.Text = vtmNumber; break;
+                case "2": tmLink.Text = vtmje; break;
+                default: tmLink.Text = vtmNumber + "/" + vtmje; break;
             }
             // When SubShow is "1", lower admins may not drill into the bet list, so the link is
             // removed.
             if (lSubShow == "1" && AdminLevel != "0")
             {
-                tmNumber.NavigateUrl = "";
+                tmLink.NavigateUrl = "";
             }
             else
             {
-                tmNumber.NavigateUrl = "ztoday_chip.aspx?TmTypeId=" + vTmTypeId + "&ltype=" + ltype;
+                tmLink.NavigateUrl = "ztoday_chip.aspx?TmTypeId=" + vTmTypeId + "&ltype=" + ltype;
             }
         }
         catch (OleDbException er)
@@ -385,49 +384,49 @@ public partial class adminZ_MWebLh_PlZmYL : System.Web.UI.Page
             // class@caption$odds;caption$odds#class@... Empty segments from doubled or trailing
             // separators are skipped. A segment with no "@" or "$" throws, and the whole
             // submission stops at that point.
-            laWagerList1 = lWagerTxt.Split(char.Parse("#"));
+            laWagerList1 = lWagerTxt.Split('#');
             // The connection is opened once and shared by every TmplUpdate call. It is closed
             // whatever happens.
             bool lSaved = true;
             myConnection.Open();
             string ltype = Request.QueryString["ltype"].ToString();
-            foreach (var sWage in laWagerList1)
+            foreach (var sWager in laWagerList1)
             {
-                if (sWage != "")
+                if (sWager != "")
                 {
-                    ltmClassId = sWage.Substring(0, sWage.IndexOf("@"));
+                    ltmClassId = sWager.Substring(0, sWager.IndexOf("@"));
                     if (ltmClassId == "AA")
                     {
                         ltmClassId = "01";
                     }
-                    Label TxtTmPlValue = new Label();
+                    Label LabTmPlValue;
                     // When the box is ticked, the tier offsets come from the labels that
                     // PlDiffShow built for this request. FindControl then returns null for a class
                     // with no tmplsetupauto row, and the null reference aborts the loop.
                     if (ButPlValue.Checked == true)
                     {
                         lPlAValue = "0";
-                        TxtTmPlValue = (Label)this.FindControl("TmPlB" + ltmClassId);
-                        lPlBValue = TxtTmPlValue.Text;
-                        TxtTmPlValue = (Label)this.FindControl("TmPlC" + ltmClassId);
-                        lPlCValue = TxtTmPlValue.Text;
-                        TxtTmPlValue = (Label)this.FindControl("TmPlD" + ltmClassId);
-                        lPlDValue = TxtTmPlValue.Text;
-                        TxtTmPlValue = (Label)this.FindControl("TmPlE" + ltmClassId);
-                        lPlEValue = TxtTmPlValue.Text;
-                        TxtTmPlValue = (Label)this.FindControl("TmPlF" + ltmClassId);
-                        lPlFValue = TxtTmPlValue.Text;
-                        TxtTmPlValue = (Label)this.FindControl("TmPlG" + ltmClassId);
-                        lPlGValue = TxtTmPlValue.Text;
+                        LabTmPlValue = (Label)this.FindControl("TmPlB" + ltmClassId);
+                        lPlBValue = LabTmPlValue.Text;
+                        LabTmPlValue = (Label)this.FindControl("TmPlC" + ltmClassId);
+                        lPlCValue = LabTmPlValue.Text;
+                        LabTmPlValue = (Label)this.FindControl("TmPlD" + ltmClassId);
+                        lPlDValue = LabTmPlValue.Text;
+                        LabTmPlValue = (Label)this.FindControl("TmPlE" + ltmClassId);
+                        lPlEValue = LabTmPlValue.Text;
+                        LabTmPlValue = (Label)this.FindControl("TmPlF" + ltmClassId);
+                        lPlFValue = LabTmPlValue.Text;
+                        LabTmPlValue = (Label)this.FindControl("TmPlG" + ltmClassId);
+                        lPlGValue = LabTmPlValue.Text;
                     }
-                    laWagerTxt = sWage.Substring(sWage.IndexOf("@") + 1);
-                    laWagerList2 = laWagerTxt.Split(char.Parse(";"));
-                    foreach (string sWage2 in laWagerList2)
+                    laWagerTxt = sWager.Substring(sWager.IndexOf("@") + 1);
+                    laWagerList2 = laWagerTxt.Split(';');
+                    foreach (string sWager2 in laWagerList2)
                     {
-                        if (sWage2 != "")
+                        if (sWager2 != "")
                         {
-                            lTxtTmCaption = sWage2.Substring(0, sWage2.IndexOf("$"));
-                            lTxtTmTypePl = sWage2.Substring(sWage2.IndexOf("$") + 1);
+                            lTxtTmCaption = sWager2.Substring(0, sWager2.IndexOf("$"));
+                            lTxtTmTypePl = sWager2.Substring(sWager2.IndexOf("$") + 1);
                             lSaved &= TmplUpdate(AdminLevel, ltmClassId,lTxtTmCaption, ltype, lTxtTmTypePl, lPlAValue, lPlBValue, lPlCValue, lPlDValue, lPlEValue, lPlFValue, lPlGValue);
                         }
                     }
@@ -472,10 +471,8 @@ public partial class adminZ_MWebLh_PlZmYL : System.Web.UI.Page
     {
         try
         {
-            string ltmPLTableCellName = "TmTypePl";
+            string ltmPlColumn = "TmTypePl";
             string tTmPlSQL = "";
-            string lTmpPl = "";
-            lTmpPl = TmPl;
             // vTmType names the tier the entered odds belong to. LA writes the base column
             // TmTypePl and derives every other tier as base plus its offset. For any other tier,
             // the base becomes the entered value minus that tier's offset, and each tier X becomes
@@ -483,16 +480,16 @@ public partial class adminZ_MWebLh_PlZmYL : System.Web.UI.Page
             // C 2 gives base 38, B 39 and C 40.
             switch (vTmType)
             {
-                case "LA": ltmPLTableCellName = "TmTypePl"; tTmPlSQL = "TmTypePl =" + lTmpPl + ",TmTypePl_b =" + lTmpPl + "+(" + lPlBValue + "),TmTypePl_c =" + lTmpPl + "+(" + lPlCValue + "),TmTypePl_d =" + lTmpPl + "+(" + lPlDValue + "),TmTypePl_e =" + lTmpPl + "+(" + lPlEValue + "),TmTypePl_f =" + lTmpPl + "+(" + lPlFValue + "),TmTypePl_g =" + lTmpPl + "+(" + lPlGValue + ") "; break;
+                case "LA": ltmPlColumn = "TmTypePl"; tTmPlSQL = "TmTypePl =" + TmPl + ",TmTypePl_b =" + TmPl + "+(" + lPlBValue + "),TmTypePl_c =" + TmPl + "+(" + lPlCValue + "),TmTypePl_d =" + TmPl + "+(" + lPlDValue + "),TmTypePl_e =" + TmPl + "+(" + lPlEValue + "),TmTypePl_f =" + TmPl + "+(" + lPlFValue + "),TmTypePl_g =" + TmPl + "+(" + lPlGValue + ") "; break;
                 // The offsets are pasted into the SQL text as they stand. They are never
-                // parameters, so line 433 has to vet every one of them before this text can be
-                // used.
-                case "LB": ltmPLTableCellName = "TmTypePl_b"; tTmPlSQL = "TmTypePl =" + lTmpPl + "-(" + lPlBValue + "),TmTypePl_b =" + lTmpPl + "+(" + lPlBValue + "-" + lPlBValue + "),TmTypePl_c =" + lTmpPl + "+(" + lPlCValue + "-" + lPlBValue + "),TmTypePl_d =" + lTmpPl + "+(" + lPlDValue + "-" + lPlBValue + "),TmTypePl_E =" + lTmpPl + "+(" + lPlEValue + "-" + lPlBValue + "),TmTypePl_F =" + lTmpPl + "+(" + lPlFValue + "-" + lPlBValue + "),TmTypePl_G =" + lTmpPl + "+(" + lPlGValue + "-" + lPlBValue + ") "; break;
-                case "LC": ltmPLTableCellName = "TmTypePl_c"; tTmPlSQL = "TmTypePl =" + lTmpPl + "-(" + lPlCValue + "),TmTypePl_b =" + lTmpPl + "+(" + lPlBValue + "-" + lPlCValue + "),TmTypePl_c =" + lTmpPl + "+(" + lPlCValue + "-" + lPlCValue + "),TmTypePl_d =" + lTmpPl + "+(" + lPlDValue + "-" + lPlCValue + "),TmTypePl_E =" + lTmpPl + "+(" + lPlEValue + "-" + lPlCValue + "),TmTypePl_F =" + lTmpPl + "+(" + lPlFValue + "-" + lPlCValue + "),TmTypePl_G =" + lTmpPl + "+(" + lPlGValue + "-" + lPlCValue + ") "; break;
-                case "LD": ltmPLTableCellName = "TmTypePl_d"; tTmPlSQL = "TmTypePl =" + lTmpPl + "-(" + lPlDValue + "),TmTypePl_b =" + lTmpPl + "+(" + lPlBValue + "-" + lPlDValue + "),TmTypePl_c =" + lTmpPl + "+(" + lPlCValue + "-" + lPlDValue + "),TmTypePl_d =" + lTmpPl + "+(" + lPlDValue + "-" + lPlDValue + "),TmTypePl_E =" + lTmpPl + "+(" + lPlEValue + "-" + lPlDValue + "),TmTypePl_F =" + lTmpPl + "+(" + lPlFValue + "-" + lPlDValue + "),TmTypePl_G =" + lTmpPl + "+(" + lPlGValue + "-" + lPlDValue + ") "; break;
-                case "LE": ltmPLTableCellName = "TmTypePl_E"; tTmPlSQL = "TmTypePl =" + lTmpPl + "-(" + lPlEValue + "),TmTypePl_b =" + lTmpPl + "+(" + lPlBValue + "-" + lPlEValue + "),TmTypePl_c =" + lTmpPl + "+(" + lPlCValue + "-" + lPlEValue + "),TmTypePl_d =" + lTmpPl + "+(" + lPlDValue + "-" + lPlEValue + "),TmTypePl_E =" + lTmpPl + "+(" + lPlEValue + "-" + lPlEValue + "),TmTypePl_F =" + lTmpPl + "+(" + lPlFValue + "-" + lPlEValue + "),TmTypePl_G =" + lTmpPl + "+(" + lPlGValue + "-" + lPlEValue + ") "; break;
-                case "LF": ltmPLTableCellName = "TmTypePl_F"; tTmPlSQL = "TmTypePl =" + lTmpPl + "-(" + lPlFValue + "),TmTypePl_b =" + lTmpPl + "+(" + lPlBValue + "-" + lPlFValue + "),TmTypePl_c =" + lTmpPl + "+(" + lPlCValue + "-" + lPlFValue + "),TmTypePl_d =" + lTmpPl + "+(" + lPlDValue + "-" + lPlFValue + "),TmTypePl_E =" + lTmpPl + "+(" + lPlEValue + "-" + lPlFValue + "),TmTypePl_F =" + lTmpPl + "+(" + lPlFValue + "-" + lPlFValue + "),TmTypePl_G =" + lTmpPl + "+(" + lPlGValue + "-" + lPlFValue + ") "; break;
-                case "LG": ltmPLTableCellName = "TmTypePl_G"; tTmPlSQL = "TmTypePl =" + lTmpPl + "-(" + lPlGValue + "),TmTypePl_b =" + lTmpPl + "+(" + lPlBValue + "-" + lPlGValue + "),TmTypePl_c =" + lTmpPl + "+(" + lPlCValue + "-" + lPlGValue + "),TmTypePl_d =" + lTmpPl + "+(" + lPlDValue + "-" + lPlGValue + "),TmTypePl_E =" + lTmpPl + "+(" + lPlEValue + "-" + lPlGValue + "),TmTypePl_F =" + lTmpPl + "+(" + lPlFValue + "-" + lPlGValue + "),TmTypePl_G =" + lTmpPl + "+(" + lPlGValue + "-" + lPlGValue + ") "; break;
+                // parameters, so the IsSqlNumber checks below have to vet every one of them
+                // before this text can be used.
+                case "LB": ltmPlColumn = "TmTypePl_b"; tTmPlSQL = "TmTypePl =" + TmPl + "-(" + lPlBValue + "),TmTypePl_b =" + TmPl + "+(" + lPlBValue + "-" + lPlBValue + "),TmTypePl_c =" + TmPl + "+(" + lPlCValue + "-" + lPlBValue + "),TmTypePl_d =" + TmPl + "+(" + lPlDValue + "-" + lPlBValue + "),TmTypePl_E =" + TmPl + "+(" + lPlEValue + "-" + lPlBValue + "),TmTypePl_F =" + TmPl + "+(" + lPlFValue + "-" + lPlBValue + "),TmTypePl_G =" + TmPl + "+(" + lPlGValue + "-" + lPlBValue + ") "; break;
+                case "LC": ltmPlColumn = "TmTypePl_c"; tTmPlSQL = "TmTypePl =" + TmPl + "-(" + lPlCValue + "),TmTypePl_b =" + TmPl + "+(" + lPlBValue + "-" + lPlCValue + "),TmTypePl_c =" + TmPl + "+(" + lPlCValue + "-" + lPlCValue + "),TmTypePl_d =" + TmPl + "+(" + lPlDValue + "-" + lPlCValue + "),TmTypePl_E =" + TmPl + "+(" + lPlEValue + "-" + lPlCValue + "),TmTypePl_F =" + TmPl + "+(" + lPlFValue + "-" + lPlCValue + "),TmTypePl_G =" + TmPl + "+(" + lPlGValue + "-" + lPlCValue + ") "; break;
+                case "LD": ltmPlColumn = "TmTypePl_d"; tTmPlSQL = "TmTypePl =" + TmPl + "-(" + lPlDValue + "),TmTypePl_b =" + TmPl + "+(" + lPlBValue + "-" + lPlDValue + "),TmTypePl_c =" + TmPl + "+(" + lPlCValue + "-" + lPlDValue + "),TmTypePl_d =" + TmPl + "+(" + lPlDValue + "-" + lPlDValue + "),TmTypePl_E =" + TmPl + "+(" + lPlEValue + "-" + lPlDValue + "),TmTypePl_F =" + TmPl + "+(" + lPlFValue + "-" + lPlDValue + "),TmTypePl_G =" + TmPl + "+(" + lPlGValue + "-" + lPlDValue + ") "; break;
+                case "LE": ltmPlColumn = "TmTypePl_E"; tTmPlSQL = "TmTypePl =" + TmPl + "-(" + lPlEValue + "),TmTypePl_b =" + TmPl + "+(" + lPlBValue + "-" + lPlEValue + "),TmTypePl_c =" + TmPl + "+(" + lPlCValue + "-" + lPlEValue + "),TmTypePl_d =" + TmPl + "+(" + lPlDValue + "-" + lPlEValue + "),TmTypePl_E =" + TmPl + "+(" + lPlEValue + "-" + lPlEValue + "),TmTypePl_F =" + TmPl + "+(" + lPlFValue + "-" + lPlEValue + "),TmTypePl_G =" + TmPl + "+(" + lPlGValue + "-" + lPlEValue + ") "; break;
+                case "LF": ltmPlColumn = "TmTypePl_F"; tTmPlSQL = "TmTypePl =" + TmPl + "-(" + lPlFValue + "),TmTypePl_b =" + TmPl + "+(" + lPlBValue + "-" + lPlFValue + "),TmTypePl_c =" + TmPl + "+(" + lPlCValue + "-" + lPlFValue + "),TmTypePl_d =" + TmPl + "+(" + lPlDValue + "-" + lPlFValue + "),TmTypePl_E =" + TmPl + "+(" + lPlEValue + "-" + lPlFValue + "),TmTypePl_F =" + TmPl + "+(" + lPlFValue + "-" + lPlFValue + "),TmTypePl_G =" + TmPl + "+(" + lPlGValue + "-" + lPlFValue + ") "; break;
+                case "LG": ltmPlColumn = "TmTypePl_G"; tTmPlSQL = "TmTypePl =" + TmPl + "-(" + lPlGValue + "),TmTypePl_b =" + TmPl + "+(" + lPlBValue + "-" + lPlGValue + "),TmTypePl_c =" + TmPl + "+(" + lPlCValue + "-" + lPlGValue + "),TmTypePl_d =" + TmPl + "+(" + lPlDValue + "-" + lPlGValue + "),TmTypePl_E =" + TmPl + "+(" + lPlEValue + "-" + lPlGValue + "),TmTypePl_F =" + TmPl + "+(" + lPlFValue + "-" + lPlGValue + "),TmTypePl_G =" + TmPl + "+(" + lPlGValue + "-" + lPlGValue + ") "; break;
             }
             string ltmSQL = "";
             string ltmslStop = "0";
@@ -521,7 +518,7 @@ public partial class adminZ_MWebLh_PlZmYL : System.Web.UI.Page
                     // all six offsets parse as plain decimals.
                     if (lPlAValue == "0")
                     {
-                        if (IsSqlNumber(lTmpPl) && IsSqlNumber(lPlBValue) && IsSqlNumber(lPlCValue) && IsSqlNumber(lPlDValue) && IsSqlNumber(lPlEValue) && IsSqlNumber(lPlFValue) && IsSqlNumber(lPlGValue))
+                        if (IsSqlNumber(TmPl) && IsSqlNumber(lPlBValue) && IsSqlNumber(lPlCValue) && IsSqlNumber(lPlDValue) && IsSqlNumber(lPlEValue) && IsSqlNumber(lPlFValue) && IsSqlNumber(lPlGValue))
                         {
                             ltmSQL = "update tmtype  set " + tTmPlSQL + " where TmTypeCaption  = ?" +
                                 " and tmClassId =?" +
@@ -532,9 +529,9 @@ public partial class adminZ_MWebLh_PlZmYL : System.Web.UI.Page
                     {
                         // Without the spread, only the column for the current tier is set, and the
                         // other tiers keep their values.
-                        if (IsSqlNumber(lTmpPl))
+                        if (IsSqlNumber(TmPl))
                         {
-                            ltmSQL = "update tmtype  set " + ltmPLTableCellName + " =" + lTmpPl + "  where TmTypeCaption  = ?" +
+                            ltmSQL = "update tmtype  set " + ltmPlColumn + " =" + TmPl + "  where TmTypeCaption  = ?" +
                                 " and tmClassId =?" +
                                   " and  cono =?";
                         }
@@ -545,14 +542,14 @@ public partial class adminZ_MWebLh_PlZmYL : System.Web.UI.Page
             // If none of the branches built SQL, for example because a value failed IsSqlNumber,
             // the command text stays empty. Executing it then throws, and the user sees the error
             // alert for that item. Items already sent earlier in the loop stay committed.
-            OleDbCommand iRecordSet = new OleDbCommand(ltmSQL, myConnection);
+            OleDbCommand iCommand = new OleDbCommand(ltmSQL, myConnection);
             // OleDb binds placeholders by position, not by name. These three must stay in the same
             // order as the ? marks: caption, class, company.
-            iRecordSet.Parameters.AddWithValue("@TmTypeCaption", TmCaption);
-            iRecordSet.Parameters.AddWithValue("@tmClassId", tmClassId);
-            iRecordSet.Parameters.AddWithValue("@cono", Convert.ToString(Session["CoNo"]));
+            iCommand.Parameters.AddWithValue("@TmTypeCaption", TmCaption);
+            iCommand.Parameters.AddWithValue("@tmClassId", tmClassId);
+            iCommand.Parameters.AddWithValue("@cono", Convert.ToString(Session["CoNo"]));
                  
-            if (iRecordSet.ExecuteNonQuery() > 0)
+            if (iCommand.ExecuteNonQuery() > 0)
             {
                 // The step value feeds the +/- buttons on the redrawn cell. This test is on "15",
                 // while tmplshow tests "05".
