@@ -100,8 +100,7 @@ public partial class adminZ_MWebLh_PlBall : System.Web.UI.Page, System.Web.Sessi
             string AdminLevel = Session["AdminLevel"].ToString();
             for (int i = 0; i <= myDataSet.Tables[0].Rows.Count - 1; i++) //横向记录遍
             {
-                int j = i;
-                DataRow myRow = myDataSet.Tables[0].Rows[j];
+                DataRow myRow = myDataSet.Tables[0].Rows[i];
                 tmjeshow(AdminLevel, myRow["TmTypeCaption"].ToString(), myRow["tmje"].ToString(), myRow["Chip_Number"].ToString(),
                 myRow["TmTypeId"].ToString(), ltype, pct, SubShow);
             }
@@ -220,19 +219,19 @@ public partial class adminZ_MWebLh_PlBall : System.Web.UI.Page, System.Web.Sessi
 
             // ltype picks which tier's view supplies the odds shown. A missing or unknown ltype
             // falls back to the tier A view.
-            string mySelectCmd = "v_tmtype_a";
+            string myViewName = "v_tmtype_a";
             switch (ltype)
             {
-                case "LA": mySelectCmd = "v_tmtype_a"; break;
-                case "LB": mySelectCmd = "v_tmtype_b"; break;
-                case "LC": mySelectCmd = "v_tmtype_c"; break;
-                case "LD": mySelectCmd = "v_tmtype_d"; break;
-                case "LE": mySelectCmd = "v_tmtype_e"; break;
-                case "LF": mySelectCmd = "v_tmtype_f"; break;
-                case "LG": mySelectCmd = "v_tmtype_g"; break;
+                case "LA": myViewName = "v_tmtype_a"; break;
+                case "LB": myViewName = "v_tmtype_b"; break;
+                case "LC": myViewName = "v_tmtype_c"; break;
+                case "LD": myViewName = "v_tmtype_d"; break;
+                case "LE": myViewName = "v_tmtype_e"; break;
+                case "LF": myViewName = "v_tmtype_f"; break;
+                case "LG": myViewName = "v_tmtype_g"; break;
                 default: break;
             }
-            OleDbCommand myOleDbCommand = new OleDbCommand(" SELECT  TmTypeCaption,tmje,tmNumber,TmTypePl, TmTypePla,  TmTypeId, TmClassId,TmTypeStop   FROM  " + mySelectCmd + " WHERE tmClassId = ?  and  cono = ?  ORDER By TmTypeCaption ", myConnection);
+            OleDbCommand myOleDbCommand = new OleDbCommand(" SELECT  TmTypeCaption,tmje,tmNumber,TmTypePl, TmTypePla,  TmTypeId, TmClassId,TmTypeStop   FROM  " + myViewName + " WHERE tmClassId = ?  and  cono = ?  ORDER By TmTypeCaption ", myConnection);
             myOleDbCommand.Parameters.AddWithValue("tmClassId", tmClassId);
             myOleDbCommand.Parameters.AddWithValue("cono", Session["CoNo"]);
             // This is the step used by the up and down arrows for each odds cell.
@@ -373,9 +372,9 @@ public partial class adminZ_MWebLh_PlBall : System.Web.UI.Page, System.Web.Sessi
             // skipped. A non-empty piece without '@' or '$' makes IndexOf return -1, and Substring
             // then throws, which aborts the remaining updates.
             linedata = alldata.Split('#');
-            string CaptionNo = "";
+            string ClassNo = "";
             string CaptionPls = "";
-            string xCaptionNo = "";
+            string xCaption = "";
             string xCaptionPl = "";
 
             string lPlAValue = "";
@@ -397,26 +396,26 @@ public partial class adminZ_MWebLh_PlBall : System.Web.UI.Page, System.Web.Sessi
             {
                 if (linevalue != "")
                 {
-                    CaptionNo = linevalue.Substring(0, linevalue.IndexOf("@"));
+                    ClassNo = linevalue.Substring(0, linevalue.IndexOf("@"));
                     // The class code "AA" stands for class "01" for both the offset label lookup
                     // and the update.
-                    if (CaptionNo == "AA")
+                    if (ClassNo == "AA")
                     {
-                        CaptionNo = "01";
+                        ClassNo = "01";
                     }
-                    Label myTmPlEditA = new Label();
+                    Label myTmPlEditA;
                     // The offset labels are found by the IDs PlDiffShow gives them ("TmPlB" +
                     // tmClassId). They exist on this postback only because Page_Load rebuilds them
                     // for level "0" before this handler runs.
                     if (ButPlValue.Checked)
                     {
                         lPlAValue = "0";
-                        myTmPlEditA = (Label)this.FindControl("TmPlB" + CaptionNo); lPlBValue = myTmPlEditA.Text;
-                        myTmPlEditA = (Label)this.FindControl("TmPlC" + CaptionNo); lPlCValue = myTmPlEditA.Text;
-                        myTmPlEditA = (Label)this.FindControl("TmPlD" + CaptionNo); lPlDValue = myTmPlEditA.Text;
-                        myTmPlEditA = (Label)this.FindControl("TmPlE" + CaptionNo); lPlEValue = myTmPlEditA.Text;
-                        myTmPlEditA = (Label)this.FindControl("TmPlF" + CaptionNo); lPlFValue = myTmPlEditA.Text;
-                        myTmPlEditA = (Label)this.FindControl("TmPlG" + CaptionNo); lPlGValue = myTmPlEditA.Text;
+                        myTmPlEditA = (Label)this.FindControl("TmPlB" + ClassNo); lPlBValue = myTmPlEditA.Text;
+                        myTmPlEditA = (Label)this.FindControl("TmPlC" + ClassNo); lPlCValue = myTmPlEditA.Text;
+                        myTmPlEditA = (Label)this.FindControl("TmPlD" + ClassNo); lPlDValue = myTmPlEditA.Text;
+                        myTmPlEditA = (Label)this.FindControl("TmPlE" + ClassNo); lPlEValue = myTmPlEditA.Text;
+                        myTmPlEditA = (Label)this.FindControl("TmPlF" + ClassNo); lPlFValue = myTmPlEditA.Text;
+                        myTmPlEditA = (Label)this.FindControl("TmPlG" + ClassNo); lPlGValue = myTmPlEditA.Text;
                     }
 
                     CaptionPls = linevalue.Substring(linevalue.IndexOf("@") + 1);
@@ -425,9 +424,9 @@ public partial class adminZ_MWebLh_PlBall : System.Web.UI.Page, System.Web.Sessi
                     {
                         if (numbervalue != "")
                         {
-                            xCaptionNo = numbervalue.Substring(0, numbervalue.IndexOf("$"));
+                            xCaption = numbervalue.Substring(0, numbervalue.IndexOf("$"));
                             xCaptionPl = numbervalue.Substring(numbervalue.IndexOf("$") + 1);
-                            lSaved &= TmplUpdate(AdminLevel, CaptionNo, xCaptionNo, ltype, xCaptionPl, lPlAValue, lPlBValue, lPlCValue, lPlDValue, lPlEValue, lPlFValue, lPlGValue);
+                            lSaved &= TmplUpdate(AdminLevel, ClassNo, xCaption, ltype, xCaptionPl, lPlAValue, lPlBValue, lPlCValue, lPlDValue, lPlEValue, lPlFValue, lPlGValue);
                         }
                     }
                 }
@@ -473,14 +472,12 @@ public partial class adminZ_MWebLh_PlBall : System.Web.UI.Page, System.Web.Sessi
     {
         try
         {
-            string mySelectCmd;
-            // UpdateColumn and mySelect stay at their defaults for an unknown ltype. In that case
+            string myUpdateSql;
+            // UpdateColumn and mySetList stay at their defaults for an unknown ltype. In that case
             // the single-column path writes TmTypePl, while the all-tier path has an empty SET
             // list.
             string UpdateColumn = "TmTypePl";
-            string mySelect = "";
-            string xTmPl = "";
-            xTmPl = TmPl;
+            string mySetList = "";
             switch (vTmType)
             {
                 case "LA": UpdateColumn = "TmTypePl";
@@ -489,53 +486,53 @@ public partial class adminZ_MWebLh_PlBall : System.Web.UI.Page, System.Web.Sessi
                     // offset of 1 and a C offset of 2 gives A=40, B=41, C=42. The offsets are
                     // pasted into the SQL text as they stand, so they must be plain
                     // invariant-culture numbers.
-                    mySelect = @"TmTypePl =" + xTmPl + @",TmTypePl_b =" + xTmPl + @"+(" + lPlBValue + @"),TmTypePl_c =" + xTmPl + @"+(" + lPlCValue + @"),TmTypePl_d =" + xTmPl +
-                           "+(" + lPlDValue + @"),TmTypePl_e =" + xTmPl + @"+(" + lPlEValue + @"),TmTypePl_f =" + xTmPl + @"+(" + lPlFValue + @"),TmTypePl_g =" + xTmPl + @"+(" + lPlGValue + @") ";
+                    mySetList = @"TmTypePl =" + TmPl + @",TmTypePl_b =" + TmPl + @"+(" + lPlBValue + @"),TmTypePl_c =" + TmPl + @"+(" + lPlCValue + @"),TmTypePl_d =" + TmPl +
+                           "+(" + lPlDValue + @"),TmTypePl_e =" + TmPl + @"+(" + lPlEValue + @"),TmTypePl_f =" + TmPl + @"+(" + lPlFValue + @"),TmTypePl_g =" + TmPl + @"+(" + lPlGValue + @") ";
                     break;
                 case "LB": UpdateColumn = "TmTypePl_b";
                     // The entered odds become tier B, and every tier is shifted so the offsets
                     // between tiers are kept. With the entered value 41, B=1 and C=2, this gives
                     // A=41-1=40, B=41+(1-1)=41 and C=41+(2-1)=42. The LC..LG cases follow the same
                     // pattern with their own tier as the pivot.
-                    mySelect = @"TmTypePl =" + xTmPl + @"-(" + lPlBValue + @"),TmTypePl_b =" + xTmPl +
-                    "+(" + lPlBValue + @"-" + lPlBValue + @"),TmTypePl_c =" + xTmPl + @"+(" + lPlCValue + @"-" + lPlBValue +
-                    "),TmTypePl_d =" + xTmPl + @"+(" + lPlDValue + @"-" + lPlBValue + @"),TmTypePl_E =" + xTmPl + @"+(" + lPlEValue +
-                    "-" + lPlBValue + @"),TmTypePl_F =" + xTmPl + @"+(" + lPlFValue + @"-" + lPlBValue + @"),TmTypePl_G =" + xTmPl +
+                    mySetList = @"TmTypePl =" + TmPl + @"-(" + lPlBValue + @"),TmTypePl_b =" + TmPl +
+                    "+(" + lPlBValue + @"-" + lPlBValue + @"),TmTypePl_c =" + TmPl + @"+(" + lPlCValue + @"-" + lPlBValue +
+                    "),TmTypePl_d =" + TmPl + @"+(" + lPlDValue + @"-" + lPlBValue + @"),TmTypePl_E =" + TmPl + @"+(" + lPlEValue +
+                    "-" + lPlBValue + @"),TmTypePl_F =" + TmPl + @"+(" + lPlFValue + @"-" + lPlBValue + @"),TmTypePl_G =" + TmPl +
                     "+(" + lPlGValue + @"-" + lPlBValue + @") ";
                     break;
                 case "LC": UpdateColumn = "TmTypePl_c";
-                    mySelect = @"TmTypePl =" + xTmPl + @"-(" + lPlCValue + @"),TmTypePl_b =" + xTmPl +
-                    "+(" + lPlBValue + @"-" + lPlCValue + @"),TmTypePl_c =" + xTmPl + @"+(" + lPlCValue + @"-" + lPlCValue +
-                    "),TmTypePl_d =" + xTmPl + @"+(" + lPlDValue + @"-" + lPlCValue + @"),TmTypePl_E =" + xTmPl + @"+(" + lPlEValue +
-                    "-" + lPlCValue + @"),TmTypePl_F =" + xTmPl + @"+(" + lPlFValue + @"-" + lPlCValue + @"),TmTypePl_G =" + xTmPl +
+                    mySetList = @"TmTypePl =" + TmPl + @"-(" + lPlCValue + @"),TmTypePl_b =" + TmPl +
+                    "+(" + lPlBValue + @"-" + lPlCValue + @"),TmTypePl_c =" + TmPl + @"+(" + lPlCValue + @"-" + lPlCValue +
+                    "),TmTypePl_d =" + TmPl + @"+(" + lPlDValue + @"-" + lPlCValue + @"),TmTypePl_E =" + TmPl + @"+(" + lPlEValue +
+                    "-" + lPlCValue + @"),TmTypePl_F =" + TmPl + @"+(" + lPlFValue + @"-" + lPlCValue + @"),TmTypePl_G =" + TmPl +
                     "+(" + lPlGValue + @"-" + lPlCValue + @") ";
                     break;
                 case "LD": UpdateColumn = "TmTypePl_d";
-                    mySelect = @"TmTypePl =" + xTmPl + @"-(" + lPlDValue + @"),TmTypePl_b =" + xTmPl +
-                    "+(" + lPlBValue + @"-" + lPlDValue + @"),TmTypePl_c =" + xTmPl + @"+(" + lPlCValue + @"-" + lPlDValue +
-                    "),TmTypePl_d =" + xTmPl + @"+(" + lPlDValue + @"-" + lPlDValue + @"),TmTypePl_E =" + xTmPl + @"+(" + lPlEValue +
-                    "-" + lPlDValue + @"),TmTypePl_F =" + xTmPl + @"+(" + lPlFValue + @"-" + lPlDValue + @"),TmTypePl_G =" + xTmPl +
+                    mySetList = @"TmTypePl =" + TmPl + @"-(" + lPlDValue + @"),TmTypePl_b =" + TmPl +
+                    "+(" + lPlBValue + @"-" + lPlDValue + @"),TmTypePl_c =" + TmPl + @"+(" + lPlCValue + @"-" + lPlDValue +
+                    "),TmTypePl_d =" + TmPl + @"+(" + lPlDValue + @"-" + lPlDValue + @"),TmTypePl_E =" + TmPl + @"+(" + lPlEValue +
+                    "-" + lPlDValue + @"),TmTypePl_F =" + TmPl + @"+(" + lPlFValue + @"-" + lPlDValue + @"),TmTypePl_G =" + TmPl +
                     "+(" + lPlGValue + @"-" + lPlDValue + @") ";
                     break;
                 case "LE": UpdateColumn = "TmTypePl_E";
-                    mySelect = @"TmTypePl =" + xTmPl + @"-(" + lPlEValue + @"),TmTypePl_b =" + xTmPl +
-                    "+(" + lPlBValue + @"-" + lPlEValue + @"),TmTypePl_c =" + xTmPl + @"+(" + lPlCValue + @"-" + lPlEValue +
-                    "),TmTypePl_d =" + xTmPl + @"+(" + lPlDValue + @"-" + lPlEValue + @"),TmTypePl_E =" + xTmPl + @"+(" + lPlEValue +
-                    "-" + lPlEValue + @"),TmTypePl_F =" + xTmPl + @"+(" + lPlFValue + @"-" + lPlEValue + @"),TmTypePl_G =" + xTmPl +
+                    mySetList = @"TmTypePl =" + TmPl + @"-(" + lPlEValue + @"),TmTypePl_b =" + TmPl +
+                    "+(" + lPlBValue + @"-" + lPlEValue + @"),TmTypePl_c =" + TmPl + @"+(" + lPlCValue + @"-" + lPlEValue +
+                    "),TmTypePl_d =" + TmPl + @"+(" + lPlDValue + @"-" + lPlEValue + @"),TmTypePl_E =" + TmPl + @"+(" + lPlEValue +
+                    "-" + lPlEValue + @"),TmTypePl_F =" + TmPl + @"+(" + lPlFValue + @"-" + lPlEValue + @"),TmTypePl_G =" + TmPl +
                     "+(" + lPlGValue + @"-" + lPlEValue + @") ";
                     break;
                 case "LF": UpdateColumn = "TmTypePl_F";
-                    mySelect = @"TmTypePl =" + xTmPl + @"-(" + lPlFValue + @"),TmTypePl_b =" + xTmPl +
-                    "+(" + lPlBValue + @"-" + lPlFValue + @"),TmTypePl_c =" + xTmPl + @"+(" + lPlCValue + @"-" + lPlFValue +
-                    "),TmTypePl_d =" + xTmPl + @"+(" + lPlDValue + @"-" + lPlFValue + @"),TmTypePl_E =" + xTmPl + @"+(" + lPlEValue +
-                    "-" + lPlFValue + @"),TmTypePl_F =" + xTmPl + @"+(" + lPlFValue + @"-" + lPlFValue + @"),TmTypePl_G =" + xTmPl +
+                    mySetList = @"TmTypePl =" + TmPl + @"-(" + lPlFValue + @"),TmTypePl_b =" + TmPl +
+                    "+(" + lPlBValue + @"-" + lPlFValue + @"),TmTypePl_c =" + TmPl + @"+(" + lPlCValue + @"-" + lPlFValue +
+                    "),TmTypePl_d =" + TmPl + @"+(" + lPlDValue + @"-" + lPlFValue + @"),TmTypePl_E =" + TmPl + @"+(" + lPlEValue +
+                    "-" + lPlFValue + @"),TmTypePl_F =" + TmPl + @"+(" + lPlFValue + @"-" + lPlFValue + @"),TmTypePl_G =" + TmPl +
                     "+(" + lPlGValue + @"-" + lPlFValue + @") ";
                     break;
                 case "LG": UpdateColumn = "TmTypePl_G";
-                    mySelect = @"TmTypePl =" + xTmPl + @"-(" + lPlGValue + @"),TmTypePl_b =" + xTmPl +
-                    "+(" + lPlBValue + @"-" + lPlGValue + @"),TmTypePl_c =" + xTmPl + @"+(" + lPlCValue + @"-" + lPlGValue +
-                    "),TmTypePl_d =" + xTmPl + @"+(" + lPlDValue + @"-" + lPlGValue + @"),TmTypePl_E =" + xTmPl + @"+(" + lPlEValue +
-                    "-" + lPlGValue + @"),TmTypePl_F =" + xTmPl + @"+(" + lPlFValue + @"-" + lPlGValue + @"),TmTypePl_G =" + xTmPl +
+                    mySetList = @"TmTypePl =" + TmPl + @"-(" + lPlGValue + @"),TmTypePl_b =" + TmPl +
+                    "+(" + lPlBValue + @"-" + lPlGValue + @"),TmTypePl_c =" + TmPl + @"+(" + lPlCValue + @"-" + lPlGValue +
+                    "),TmTypePl_d =" + TmPl + @"+(" + lPlDValue + @"-" + lPlGValue + @"),TmTypePl_E =" + TmPl + @"+(" + lPlEValue +
+                    "-" + lPlGValue + @"),TmTypePl_F =" + TmPl + @"+(" + lPlFValue + @"-" + lPlGValue + @"),TmTypePl_G =" + TmPl +
                     "+(" + lPlGValue + @"-" + lPlGValue + @") ";
                     break;
                 default:
@@ -549,12 +546,12 @@ public partial class adminZ_MWebLh_PlBall : System.Web.UI.Page, System.Web.Sessi
             switch (TmPl.Substring(0, 1).ToUpper())
             {
                 case "A":
-                    mySelectCmd = "update tmtype  set TmTypeStop = 1,TmTypeStop_B = 1,TmTypeStop_C = 1,TmTypeStop_D = 1, TmTypeStop_E = 1,TmTypeStop_F = 1,TmTypeStop_G = 1  where TmTypeCaption  = ? and tmClassId = ? and  cono = ?";
+                    myUpdateSql = "update tmtype  set TmTypeStop = 1,TmTypeStop_B = 1,TmTypeStop_C = 1,TmTypeStop_D = 1, TmTypeStop_E = 1,TmTypeStop_F = 1,TmTypeStop_G = 1  where TmTypeCaption  = ? and tmClassId = ? and  cono = ?";
                     lTmTypeStop = "1";
                     TmPl = TmPl.Substring(1);
                     break;
                 case "B":
-                    mySelectCmd = "update tmtype  set TmTypeStop = 0,TmTypeStop_B = 0,TmTypeStop_C = 0,TmTypeStop_D = 0, TmTypeStop_E = 0,TmTypeStop_F = 0,TmTypeStop_G = 0  where TmTypeCaption  = ? and tmClassId = ? and  cono = ?";
+                    myUpdateSql = "update tmtype  set TmTypeStop = 0,TmTypeStop_B = 0,TmTypeStop_C = 0,TmTypeStop_D = 0, TmTypeStop_E = 0,TmTypeStop_F = 0,TmTypeStop_G = 0  where TmTypeCaption  = ? and tmClassId = ? and  cono = ?";
                     lTmTypeStop = "0";
                     TmPl = TmPl.Substring(1);
                     break;
@@ -567,31 +564,31 @@ public partial class adminZ_MWebLh_PlBall : System.Web.UI.Page, System.Web.Sessi
                         // Every value that is spliced into the SET clause is checked first. An
                         // empty offset (the offset labels were not found) would also fail here
                         // rather than produce broken SQL.
-                        if (!IsPlNumber(xTmPl) || !IsPlNumber(lPlBValue) || !IsPlNumber(lPlCValue) || !IsPlNumber(lPlDValue)
+                        if (!IsPlNumber(TmPl) || !IsPlNumber(lPlBValue) || !IsPlNumber(lPlCValue) || !IsPlNumber(lPlDValue)
                             || !IsPlNumber(lPlEValue) || !IsPlNumber(lPlFValue) || !IsPlNumber(lPlGValue))
                         {
                             throw new FormatException("赔率数值无效");
                         }
-                        mySelectCmd = "update tmtype  set " + mySelect + " where TmTypeCaption  = ? and tmClassId = ? and  cono = ?";
+                        myUpdateSql = "update tmtype  set " + mySetList + " where TmTypeCaption  = ? and tmClassId = ? and  cono = ?";
                     }
                     else
                     {
-                        if (!IsPlNumber(xTmPl))
+                        if (!IsPlNumber(TmPl))
                         {
                             throw new FormatException("赔率数值无效");
                         }
-                        mySelectCmd = "update tmtype  set " + UpdateColumn + " =" + xTmPl + "  where TmTypeCaption  = ? and tmClassId = ? and  cono = ?";
+                        myUpdateSql = "update tmtype  set " + UpdateColumn + " =" + TmPl + "  where TmTypeCaption  = ? and tmClassId = ? and  cono = ?";
                     }
                     break;
             }
 
-            OleDbCommand WriteHistoryDB = new OleDbCommand(mySelectCmd, myConnection);
-            WriteHistoryDB.Parameters.AddWithValue("TmTypeCaption", TmCaption);
-            WriteHistoryDB.Parameters.AddWithValue("tmClassId", tmClassId);
-            WriteHistoryDB.Parameters.AddWithValue("cono", Session["CoNo"]);
+            OleDbCommand myUpdateCommand = new OleDbCommand(myUpdateSql, myConnection);
+            myUpdateCommand.Parameters.AddWithValue("TmTypeCaption", TmCaption);
+            myUpdateCommand.Parameters.AddWithValue("tmClassId", tmClassId);
+            myUpdateCommand.Parameters.AddWithValue("cono", Session["CoNo"]);
             // The cell is only redrawn when a row for this caption, class and company was matched.
             // Zero affected rows leaves the old display and still returns true.
-            if (WriteHistoryDB.ExecuteNonQuery() > 0)
+            if (myUpdateCommand.ExecuteNonQuery() > 0)
             {
                 string SelPlValue = "0.05";
                 plValueBrowse(AdminLevel, TmCaption, lTmTypeStop, TmPl, SelPlValue);
