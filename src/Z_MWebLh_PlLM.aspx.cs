@@ -249,13 +249,13 @@ public partial class adminZ_MWebLh_PlLM : System.Web.UI.Page
             pct = Request.QueryString["pct"].ToString();
             lSubShow = Session["SubShow"].ToString();
 
-            ClsDataManage cnLmWin = new ClsDataManage(Application["TimeZone"].ToString());
-            cnLmWin.SetMyConnection = myConnection;
+            ClsDataManage myDataManage = new ClsDataManage(Application["TimeZone"].ToString());
+            myDataManage.SetMyConnection = myConnection;
             // Grouped by draw, type and caption. Each type yields one row, which is then written
             // into its link.
             string mySql = "SELECT   TmTypeId,sum( Chip_Number) as Chip_Number,sum(tmje) as tmje , TmTypeCaption   FROM v_tmwinchipsum WHERE  tmDateNo =" + Session["tmwinno"] + " and CoNo='" + Session["CoNo"] + "' and tmClassId ='" + vtmClassId + "'  and class_id like '" + Session["class_id"] + "%' group by tmDateNo,TmTypeId,TmTypeCaption   ORDER BY TmTypeId ";
             DataSet dsMyWin = new DataSet();
-            cnLmWin.GetDataSet(this.Page, ref dsMyWin, mySql);
+            myDataManage.GetDataSet(this.Page, ref dsMyWin, mySql);
 
             string AdminLevel = Session["AdminLevel"].ToString();
 
@@ -286,96 +286,96 @@ public partial class adminZ_MWebLh_PlLM : System.Web.UI.Page
     /// </summary>
     private void PlDiffShow()
     {
-        string vtmclassid;
-        vtmclassid = "tmClassId ='08' or tmClassId ='11' or tmClassId ='10' or tmClassId ='09' or tmClassId ='12' or tmClassId ='25' or tmClassId ='38' or tmClassId ='39'  or tmClassId ='43' or tmClassId ='44' or tmClassId ='45' or tmClassId ='46'  or tmClassId ='47' or tmClassId ='48' ";
+        string vwhere;
+        vwhere = "tmClassId ='08' or tmClassId ='11' or tmClassId ='10' or tmClassId ='09' or tmClassId ='12' or tmClassId ='25' or tmClassId ='38' or tmClassId ='39'  or tmClassId ='43' or tmClassId ='44' or tmClassId ='45' or tmClassId ='46'  or tmClassId ='47' or tmClassId ='48' ";
 
         // The odds are rounded to three places here and shown with "0.###". The label text, and so
         // the offset used in updates, never has more than three decimals.
-        OleDbCommand dmTVMyHandicap = new OleDbCommand("SELECT  SysId, TmClassId, TmClassName,  CoNo,  TmSetupAuto, TmJe,Round(TmPlB,3) as TmPlB,Round(TmPlC,3) as TmPlC,Round(TmPlD,3) as TmPlD,Round(TmPlE,3) as TmPlE,Round(TmPlF,3) as TmPlF,Round(TmPlG,3) as TmPlG  FROM tmplsetupauto where (" + vtmclassid + ") and CoNo = '" + Session["CoNo"].ToString() + "'  Order by showid,TmClassId ", myConnection);
-        OleDbDataReader dmTVMyWin = dmTVMyHandicap.ExecuteReader();
+        OleDbCommand myCommand = new OleDbCommand("SELECT  SysId, TmClassId, TmClassName,  CoNo,  TmSetupAuto, TmJe,Round(TmPlB,3) as TmPlB,Round(TmPlC,3) as TmPlC,Round(TmPlD,3) as TmPlD,Round(TmPlE,3) as TmPlE,Round(TmPlF,3) as TmPlF,Round(TmPlG,3) as TmPlG  FROM tmplsetupauto where (" + vwhere + ") and CoNo = '" + Session["CoNo"].ToString() + "'  Order by showid,TmClassId ", myConnection);
+        OleDbDataReader myReader = myCommand.ExecuteReader();
 
         int i;
 
         i = 0;
-        while (dmTVMyWin.Read())
+        while (myReader.Read())
         {
-            HtmlTableRow trCopy = new HtmlTableRow();
+            HtmlTableRow trRow = new HtmlTableRow();
 
             HtmlTableCell tcH1 = new HtmlTableCell();
             tcH1.Attributes.Add("class", "m_mem_ed");
-            tcH1.InnerHtml = "" + dmTVMyWin["TmClassName"].ToString() + "";
+            tcH1.InnerHtml = "" + myReader["TmClassName"].ToString() + "";
             tcH1.ID = "TmClassName" + i.ToString();
-            trCopy.Controls.Add(tcH1);
+            trRow.Controls.Add(tcH1);
 
             tcH1 = new HtmlTableCell();
             tcH1.Align = "right";
             Label lblD1 = new Label();
             // The ID is "TmPlB" plus the class id. ButOk_Click rebuilds this name to read the
             // offset back, so both sides must stay the same.
-            lblD1.ID = "TmPlB" + dmTVMyWin["tmClassId"].ToString();
+            lblD1.ID = "TmPlB" + myReader["tmClassId"].ToString();
             lblD1.Width = Unit.Pixel(50);
-            lblD1.Text = decimal.Parse(dmTVMyWin["TmPlB"].ToString()).ToString("0.###");
+            lblD1.Text = decimal.Parse(myReader["TmPlB"].ToString()).ToString("0.###");
             tcH1.Controls.Add(lblD1);
-            trCopy.Controls.Add(tcH1);
+            trRow.Controls.Add(tcH1);
 
             tcH1 = new HtmlTableCell();
             tcH1.Align = "right";
             lblD1 = new Label();
-            lblD1.ID = "TmPlC" + dmTVMyWin["tmClassId"].ToString();
+            lblD1.ID = "TmPlC" + myReader["tmClassId"].ToString();
             lblD1.Width = Unit.Pixel(50);
-            lblD1.Text = decimal.Parse(dmTVMyWin["TmPlC"].ToString()).ToString("0.###");
+            lblD1.Text = decimal.Parse(myReader["TmPlC"].ToString()).ToString("0.###");
             tcH1.Controls.Add(lblD1);
-            trCopy.Controls.Add(tcH1);
+            trRow.Controls.Add(tcH1);
 
             tcH1 = new HtmlTableCell();
             tcH1.Align = "right";
             lblD1 = new Label();
-            lblD1.ID = "TmPlD" + dmTVMyWin["tmClassId"].ToString();
+            lblD1.ID = "TmPlD" + myReader["tmClassId"].ToString();
             lblD1.Width = Unit.Pixel(50);
-            lblD1.Text = decimal.Parse(dmTVMyWin["TmPlD"].ToString()).ToString("0.###");
+            lblD1.Text = decimal.Parse(myReader["TmPlD"].ToString()).ToString("0.###");
             tcH1.Controls.Add(lblD1);
-            trCopy.Controls.Add(tcH1);
+            trRow.Controls.Add(tcH1);
 
             tcH1 = new HtmlTableCell();
             tcH1.Align = "right";
             lblD1 = new Label();
-            lblD1.ID = "TmPlE" + dmTVMyWin["tmClassId"].ToString();
+            lblD1.ID = "TmPlE" + myReader["tmClassId"].ToString();
             lblD1.Width = Unit.Pixel(50);
-            lblD1.Text = decimal.Parse(dmTVMyWin["TmPlE"].ToString()).ToString("0.###");
+            lblD1.Text = decimal.Parse(myReader["TmPlE"].ToString()).ToString("0.###");
             tcH1.Controls.Add(lblD1);
-            trCopy.Controls.Add(tcH1);
+            trRow.Controls.Add(tcH1);
 
             tcH1 = new HtmlTableCell();
             tcH1.Align = "right";
             lblD1 = new Label();
-            lblD1.ID = "TmPlF" + dmTVMyWin["tmClassId"].ToString();
+            lblD1.ID = "TmPlF" + myReader["tmClassId"].ToString();
             lblD1.Width = Unit.Pixel(50);
-            lblD1.Text = decimal.Parse(dmTVMyWin["TmPlF"].ToString()).ToString("0.###");
+            lblD1.Text = decimal.Parse(myReader["TmPlF"].ToString()).ToString("0.###");
             tcH1.Controls.Add(lblD1);
-            trCopy.Controls.Add(tcH1);
+            trRow.Controls.Add(tcH1);
 
             tcH1 = new HtmlTableCell();
             tcH1.Align = "right";
             lblD1 = new Label();
-            lblD1.ID = "TmPlG" + dmTVMyWin["tmClassId"].ToString();
+            lblD1.ID = "TmPlG" + myReader["tmClassId"].ToString();
             lblD1.Width = Unit.Pixel(50);
-            lblD1.Text = decimal.Parse(dmTVMyWin["TmPlG"].ToString()).ToString("0.###");
+            lblD1.Text = decimal.Parse(myReader["TmPlG"].ToString()).ToString("0.###");
             tcH1.Controls.Add(lblD1);
-            trCopy.Controls.Add(tcH1);
+            trRow.Controls.Add(tcH1);
 
-            trCopy.Attributes.Add("class", "m_rig");
-            trCopy.Attributes.Add("onmousedown", "light_bar(this,'clk')");
-            trCopy.Attributes.Add("onmouseover", "light_bar(this,'ovr')");
-            trCopy.Attributes.Add("onmouseout", "light_bar(this,'out')");
+            trRow.Attributes.Add("class", "m_rig");
+            trRow.Attributes.Add("onmousedown", "light_bar(this,'clk')");
+            trRow.Attributes.Add("onmouseover", "light_bar(this,'ovr')");
+            trRow.Attributes.Add("onmouseout", "light_bar(this,'out')");
 
             // Inserts at i + 1 so that row 0 of TableA stays the header. The rows follow the query
             // order.
-            TableA.Rows.Insert(i + 1, trCopy);
+            TableA.Rows.Insert(i + 1, trRow);
 
             i = i + 1;
         }
 
-        dmTVMyWin.Close();
+        myReader.Close();
     }
 
     /// <summary>
@@ -384,7 +384,7 @@ public partial class adminZ_MWebLh_PlLM : System.Web.UI.Page
     /// </summary>
     private void tmplshow(string tmClassId)
     {
-        OleDbDataReader myWin1 = null;
+        OleDbDataReader myReader = null;
         try
         {
             string mytmTypeView1 = "v_tmtype_a";
@@ -421,7 +421,7 @@ public partial class adminZ_MWebLh_PlLM : System.Web.UI.Page
                     break;
             }
 
-            OleDbCommand myHandicap1 = new OleDbCommand("SELECT  TmTypeCaption,tmje,tmNumber,TmTypePl, TmTypePla,  TmTypeId, TmClassId,TmTypeStop   FROM  " + mytmTypeView1 + " WHERE tmClassId ='" + tmClassId + "'  and  cono ='" + Session["CoNo"] + "'  ORDER By TmTypeCaption ", myConnection);
+            OleDbCommand myCommand = new OleDbCommand("SELECT  TmTypeCaption,tmje,tmNumber,TmTypePl, TmTypePla,  TmTypeId, TmClassId,TmTypeStop   FROM  " + mytmTypeView1 + " WHERE tmClassId ='" + tmClassId + "'  and  cono ='" + Session["CoNo"] + "'  ORDER By TmTypeCaption ", myConnection);
 
             string ldecimal;
 
@@ -462,34 +462,34 @@ public partial class adminZ_MWebLh_PlLM : System.Web.UI.Page
                     break;
             }
 
-            myWin1 = myHandicap1.ExecuteReader();
+            myReader = myCommand.ExecuteReader();
 
             string AdminLevel;
 
             AdminLevel = Session["AdminLevel"].ToString();
 
-            while (myWin1.Read())
+            while (myReader.Read())
             {
                 // Each caption must have an "HL" link and a "TS" cell in the markup. A caption
                 // without one throws, and the rest of the class is skipped after the alert.
-                HLName = (HyperLink)FindControl("HL" + myWin1["TmTypeCaption"].ToString());
+                HLName = (HyperLink)FindControl("HL" + myReader["TmTypeCaption"].ToString());
                 HLName.Text = "0";
                 
-                plValueBrowse(AdminLevel, myWin1["TmTypeCaption"].ToString(), myWin1["TmTypeStop"].ToString(), decimal.Parse(myWin1["TmTypePl"].ToString()).ToString("0.###"), ldecimal);
+                plValueBrowse(AdminLevel, myReader["TmTypeCaption"].ToString(), myReader["TmTypeStop"].ToString(), decimal.Parse(myReader["TmTypePl"].ToString()).ToString("0.###"), ldecimal);
 
                 //当类别为生肖_连肖
                 if (tmClassId == "11" || tmClassId == "10")
                 {
-                    plValueBrowse(AdminLevel, myWin1["TmTypeCaption"].ToString()+"A", myWin1["TmTypeStop"].ToString(), decimal.Parse(myWin1["TmTypePlA"].ToString()).ToString("0.###"), ldecimal);
+                    plValueBrowse(AdminLevel, myReader["TmTypeCaption"].ToString()+"A", myReader["TmTypeStop"].ToString(), decimal.Parse(myReader["TmTypePlA"].ToString()).ToString("0.###"), ldecimal);
                 }
 
                 if (tmClassId == "38" || tmClassId == "39" || tmClassId == "43" || tmClassId == "44" || tmClassId == "45" || tmClassId == "46" || tmClassId == "47" || tmClassId == "48")
                 {
-                    plValueBrowse(AdminLevel, myWin1["TmTypeCaption"].ToString() + "A", myWin1["TmTypeStop"].ToString(), decimal.Parse(myWin1["TmTypePlA"].ToString()).ToString("0.###"), ldecimal);
+                    plValueBrowse(AdminLevel, myReader["TmTypeCaption"].ToString() + "A", myReader["TmTypeStop"].ToString(), decimal.Parse(myReader["TmTypePlA"].ToString()).ToString("0.###"), ldecimal);
                 }
             }
 
-            myWin1.Close();
+            myReader.Close();
         }
         catch (OleDbException ex)
         {
@@ -501,7 +501,7 @@ public partial class adminZ_MWebLh_PlLM : System.Web.UI.Page
         }
         finally
         {
-            if (myWin1 != null) myWin1.Close();
+            if (myReader != null) myReader.Close();
         }
     }
 
@@ -526,15 +526,13 @@ public partial class adminZ_MWebLh_PlLM : System.Web.UI.Page
             {
                 if (TmTypeStop == "1")
                 {
-                    HtmlTableCell tcH1 = TScaption1;
                     // The step is written unquoted as a JS number, and the minus sign is put in
                     // front for the down button. It must stay a plain decimal like "0.1".
-                    tcH1.InnerHtml = " <table border=0  cellspacing=0 cellpadding=0> <tr> <td ><span id=\"Lab" + lCaptionAttr + "\" class=\"Show_PlStop\">" + lPlText + "</span></td><td ><input  id=\"TxtEditPl" + lCaptionAttr + "\" type=\"text\" style=\"WIDTH: 35px\" /></td><td ><A href=\"javascript:addition('" + lCaptionScript + "'," + lPlValue + ")\"><img src=\"../images/2.gif\" /></A><br /><A href=\"javascript:addition('" + lCaptionScript + "',-" + lPlValue + ")\"><img src=\"../images/1.gif\" /></A></td></tr></table>";
+                    TScaption1.InnerHtml = " <table border=0  cellspacing=0 cellpadding=0> <tr> <td ><span id=\"Lab" + lCaptionAttr + "\" class=\"Show_PlStop\">" + lPlText + "</span></td><td ><input  id=\"TxtEditPl" + lCaptionAttr + "\" type=\"text\" style=\"WIDTH: 35px\" /></td><td ><A href=\"javascript:addition('" + lCaptionScript + "'," + lPlValue + ")\"><img src=\"../images/2.gif\" /></A><br /><A href=\"javascript:addition('" + lCaptionScript + "',-" + lPlValue + ")\"><img src=\"../images/1.gif\" /></A></td></tr></table>";
                 }
                 else
                 {
-                    HtmlTableCell tcH1 = TScaption1;
-                    tcH1.InnerHtml = " <table border=0  cellspacing=0 cellpadding=0> <tr> <td ><span id=\"Lab" + lCaptionAttr + "\" class=\"show_Pl\">" + lPlText + "</span></td><td ><input  id=\"TxtEditPl" + lCaptionAttr + "\" type=\"text\" style=\"WIDTH: 35px\" /></td><td ><A href=\"javascript:addition('" + lCaptionScript + "'," + lPlValue + ")\"><img src=\"../images/2.gif\" /></A><br /><A href=\"javascript:addition('" + lCaptionScript + "',-" + lPlValue + ")\"><img src=\"../images/1.gif\" /></A></td></tr></table>";
+                    TScaption1.InnerHtml = " <table border=0  cellspacing=0 cellpadding=0> <tr> <td ><span id=\"Lab" + lCaptionAttr + "\" class=\"show_Pl\">" + lPlText + "</span></td><td ><input  id=\"TxtEditPl" + lCaptionAttr + "\" type=\"text\" style=\"WIDTH: 35px\" /></td><td ><A href=\"javascript:addition('" + lCaptionScript + "'," + lPlValue + ")\"><img src=\"../images/2.gif\" /></A><br /><A href=\"javascript:addition('" + lCaptionScript + "',-" + lPlValue + ")\"><img src=\"../images/1.gif\" /></A></td></tr></table>";
                 }
             }
             else
@@ -622,14 +620,14 @@ public partial class adminZ_MWebLh_PlLM : System.Web.UI.Page
             // by "#". Empty pieces from trailing separators are skipped. A block without "@", or
             // an item without "$", throws and is caught with an alert. Edits already written stay
             // written.
-            mydata = Svalue.Split(char.Parse("#"));
-            string TmCaption, TmType, CheckStr, CheckStrT, mydatares, PlBValue, PlCValue, PlDValue, PlEValue, PlFValue, PlGValue;
+            mydata = Svalue.Split('#');
+            string TmClassId, TmType, TmCaption, PlAValue, TmPl, PlBValue, PlCValue, PlDValue, PlEValue, PlFValue, PlGValue;
 
-            TmCaption = "";
+            TmClassId = "";
             TmType = "";
-            CheckStr = "";
-            CheckStrT = "";
-            mydatares = "";
+            TmCaption = "";
+            PlAValue = "";
+            TmPl = "";
             PlBValue = "";
             PlCValue = "";
             PlDValue = "";
@@ -645,55 +643,54 @@ public partial class adminZ_MWebLh_PlLM : System.Web.UI.Page
             {
                 if (tmp != "")
                 {
-                    TmCaption = tmp.Substring(0, tmp.IndexOf("@"));
+                    TmClassId = tmp.Substring(0, tmp.IndexOf("@"));
                     //冠军类型
-                    if (TmCaption == "AA")
+                    if (TmClassId == "AA")
                     {
                         // The client sends "AA" for class "01". It is mapped before the offset
                         // labels are looked up by class id.
-                        TmCaption="01";
+                        TmClassId="01";
                     }
-                    lblms = new Label();
                     // The offset labels exist only because PlDiffShow recreated them earlier in
                     // this same request. Their text is the rounded value from tmplsetupauto, not
                     // anything the browser posted.
                     if (ButPlValue.Checked)
                     {
-                        // CheckStrT is declared outside the loop and is never reset. With the box
+                        // PlAValue is declared outside the loop and is never reset. With the box
                         // unchecked it stays "", and the updates change only one column.
-                        CheckStrT = "0";
-                        lblms = (Label)FindControl("TmPlB" + TmCaption);
+                        PlAValue = "0";
+                        lblms = (Label)FindControl("TmPlB" + TmClassId);
                         PlBValue = lblms.Text;
-                        lblms = (Label)FindControl("TmPlC" + TmCaption);
+                        lblms = (Label)FindControl("TmPlC" + TmClassId);
                         PlCValue = lblms.Text;
-                        lblms = (Label)FindControl("TmPlD" + TmCaption);
+                        lblms = (Label)FindControl("TmPlD" + TmClassId);
                         PlDValue = lblms.Text;
-                        lblms = (Label)FindControl("TmPlE" + TmCaption);
+                        lblms = (Label)FindControl("TmPlE" + TmClassId);
                         PlEValue = lblms.Text;
-                        lblms = (Label)FindControl("TmPlF" + TmCaption);
+                        lblms = (Label)FindControl("TmPlF" + TmClassId);
                         PlFValue = lblms.Text;
-                        lblms = (Label)FindControl("TmPlG" + TmCaption);
+                        lblms = (Label)FindControl("TmPlG" + TmClassId);
                         PlGValue = lblms.Text;
                     }
 
                     TmType = tmp.Substring(tmp.IndexOf("@") + 1);
 
-                    mydata1 = TmType.Split(char.Parse(";"));
+                    mydata1 = TmType.Split(';');
 
                     foreach (string tmp1 in mydata1)
                     {
                         if (tmp1 != "")
                         {
-                            CheckStr = tmp1.Substring(0, tmp1.IndexOf("$"));
-                            mydatares = tmp1.Substring(tmp1.IndexOf("$") + 1);
+                            TmCaption = tmp1.Substring(0, tmp1.IndexOf("$"));
+                            TmPl = tmp1.Substring(tmp1.IndexOf("$") + 1);
                             //判断最后一个字符
-                            if (CheckStr.Substring(CheckStr.Length-1) =="A")
+                            if (TmCaption.Substring(TmCaption.Length-1) =="A")
                             {
-                                lSaved &= TmplUpdateA(AdminLevel, TmCaption, CheckStr.Remove(CheckStr.Length - 1), ltype, mydatares, CheckStrT, PlBValue, PlCValue, PlDValue, PlEValue, PlFValue, PlGValue);
+                                lSaved &= TmplUpdateA(AdminLevel, TmClassId, TmCaption.Remove(TmCaption.Length - 1), ltype, TmPl, PlAValue, PlBValue, PlCValue, PlDValue, PlEValue, PlFValue, PlGValue);
                             }
                             else
                             {
-                                lSaved &= TmplUpdate(AdminLevel, TmCaption, CheckStr, ltype, mydatares, CheckStrT, PlBValue, PlCValue, PlDValue, PlEValue, PlFValue, PlGValue);
+                                lSaved &= TmplUpdate(AdminLevel, TmClassId, TmCaption, ltype, TmPl, PlAValue, PlBValue, PlCValue, PlDValue, PlEValue, PlFValue, PlGValue);
                             }                          
                         }
                     }
@@ -730,11 +727,11 @@ public partial class adminZ_MWebLh_PlLM : System.Web.UI.Page
     {
         try
         {
-            string updatepl,  mysql;
+            string updatecolumn,  mysql;
             OleDbCommand myCommand;
-            string mypl;
+            string myupdate;
 
-            updatepl = "TmTypePlA";
+            updatecolumn = "TmTypePlA";
 
             mysql = "";
 
@@ -742,58 +739,58 @@ public partial class adminZ_MWebLh_PlLM : System.Web.UI.Page
             switch (vTmType)
             {
                 case "LA":
-                    updatepl = "TmTypePlA";
+                    updatecolumn = "TmTypePlA";
                     // Worked the same way as in TmplUpdate. For LA, TmPl 40 with a B offset of 1.5
                     // gives TmTypePlA_b = 41.5.
                     mysql = "TmTypePlA =" + TmPl + ",TmTypePlA_b =" + TmPl + "+(" + lPlBValue + "),TmTypePlA_c =" + TmPl + "+(" + lPlCValue + "),TmTypePlA_d =" + TmPl + "+(" + lPlDValue + "),TmTypePlA_e =" + TmPl + "+(" + lPlEValue + "),TmTypePlA_f =" + TmPl + "+(" + lPlFValue + "),TmTypePlA_g =" + TmPl + "+(" + lPlGValue + ") ";
                     break;
                 case "LB":
-                    updatepl = "TmTypePlA_b";
+                    updatecolumn = "TmTypePlA_b";
                     mysql = "TmTypePlA =" + TmPl + "-(" + lPlBValue + "),TmTypePlA_b =" + TmPl + "+(" + lPlBValue + "-" + lPlBValue + "),TmTypePlA_c =" + TmPl + "+(" + lPlCValue + "-" + lPlBValue + "),TmTypePlA_d =" + TmPl + "+(" + lPlDValue + "-" + lPlBValue + "),TmTypePlA_E =" + TmPl + "+(" + lPlEValue + "-" + lPlBValue + "),TmTypePlA_F =" + TmPl + "+(" + lPlFValue + "-" + lPlBValue + "),TmTypePlA_G =" + TmPl + "+(" + lPlGValue + "-" + lPlBValue + ") ";
                     break;
                 case "LC":
-                    updatepl = "TmTypePlA_c";
+                    updatecolumn = "TmTypePlA_c";
                     mysql = "TmTypePlA =" + TmPl + "-(" + lPlCValue + "),TmTypePlA_b =" + TmPl + "+(" + lPlBValue + "-" + lPlCValue + "),TmTypePlA_c =" + TmPl + "+(" + lPlCValue + "-" + lPlCValue + "),TmTypePlA_d =" + TmPl + "+(" + lPlDValue + "-" + lPlCValue + "),TmTypePlA_E =" + TmPl + "+(" + lPlEValue + "-" + lPlCValue + "),TmTypePlA_F =" + TmPl + "+(" + lPlFValue + "-" + lPlCValue + "),TmTypePlA_G =" + TmPl + "+(" + lPlGValue + "-" + lPlCValue + ") ";
                     break;
                 case "LD":
-                    updatepl = "TmTypePlA_d";
+                    updatecolumn = "TmTypePlA_d";
                     mysql = "TmTypePlA =" + TmPl + "-(" + lPlDValue + "),TmTypePlA_b =" + TmPl + "+(" + lPlBValue + "-" + lPlDValue + "),TmTypePlA_c =" + TmPl + "+(" + lPlCValue + "-" + lPlDValue + "),TmTypePlA_d =" + TmPl + "+(" + lPlDValue + "-" + lPlDValue + "),TmTypePlA_E =" + TmPl + "+(" + lPlEValue + "-" + lPlDValue + "),TmTypePlA_F =" + TmPl + "+(" + lPlFValue + "-" + lPlDValue + "),TmTypePlA_G =" + TmPl + "+(" + lPlGValue + "-" + lPlDValue + ") ";
                     break;
                 case "LE":
-                    updatepl = "TmTypePlA_E";
+                    updatecolumn = "TmTypePlA_E";
                     mysql = "TmTypePlA =" + TmPl + "-(" + lPlEValue + "),TmTypePlA_b =" + TmPl + "+(" + lPlBValue + "-" + lPlEValue + "),TmTypePlA_c =" + TmPl + "+(" + lPlCValue + "-" + lPlEValue + "),TmTypePlA_d =" + TmPl + "+(" + lPlDValue + "-" + lPlEValue + "),TmTypePlA_E =" + TmPl + "+(" + lPlEValue + "-" + lPlEValue + "),TmTypePlA_F =" + TmPl + "+(" + lPlFValue + "-" + lPlEValue + "),TmTypePlA_G =" + TmPl + "+(" + lPlGValue + "-" + lPlEValue + ") ";
                     break;
                 case "LF":
-                    updatepl = "TmTypePlA_F";
+                    updatecolumn = "TmTypePlA_F";
                     mysql = "TmTypePlA =" + TmPl + "-(" + lPlFValue + "),TmTypePlA_b =" + TmPl + "+(" + lPlBValue + "-" + lPlFValue + "),TmTypePlA_c =" + TmPl + "+(" + lPlCValue + "-" + lPlFValue + "),TmTypePlA_d =" + TmPl + "+(" + lPlDValue + "-" + lPlFValue + "),TmTypePlA_E =" + TmPl + "+(" + lPlEValue + "-" + lPlFValue + "),TmTypePlA_F =" + TmPl + "+(" + lPlFValue + "-" + lPlFValue + "),TmTypePlA_G =" + TmPl + "+(" + lPlGValue + "-" + lPlFValue + ") ";
                     break;
                 case "LG":
-                    updatepl = "TmTypePlA_G";
+                    updatecolumn = "TmTypePlA_G";
                     mysql = "TmTypePlA =" + TmPl + "-(" + lPlGValue + "),TmTypePlA_b =" + TmPl + "+(" + lPlBValue + "-" + lPlGValue + "),TmTypePlA_c =" + TmPl + "+(" + lPlCValue + "-" + lPlGValue + "),TmTypePlA_d =" + TmPl + "+(" + lPlDValue + "-" + lPlGValue + "),TmTypePlA_E =" + TmPl + "+(" + lPlEValue + "-" + lPlGValue + "),TmTypePlA_F =" + TmPl + "+(" + lPlFValue + "-" + lPlGValue + "),TmTypePlA_G =" + TmPl + "+(" + lPlGValue + "-" + lPlGValue + ") ";
                     break;
             }
 
             //判断A，关闭A以下级数 开启同上
-            mypl = "";
+            myupdate = "";
 
             string AStop;
-            string TmTypeStopStr;
+            string ldecimal;
 
             AStop = "0";
             switch (TmPl.Substring(0, 1).ToUpper())
             {
                 case "A":
-                     mypl = "update tmtype  set TmTypeStop = 1,TmTypeStop_B = 1,TmTypeStop_C = 1,TmTypeStop_D = 1, TmTypeStop_E = 1,TmTypeStop_F = 1,TmTypeStop_G = 1  where TmTypeCaption  = ? and tmClassId = ? and  cono = ?";
+                     myupdate = "update tmtype  set TmTypeStop = 1,TmTypeStop_B = 1,TmTypeStop_C = 1,TmTypeStop_D = 1, TmTypeStop_E = 1,TmTypeStop_F = 1,TmTypeStop_G = 1  where TmTypeCaption  = ? and tmClassId = ? and  cono = ?";
                      AStop = "1";
                      TmPl = TmPl.Substring(1);
                     break;
                 case "B":
-                    mypl = "update tmtype  set TmTypeStop = 0,TmTypeStop_B = 0,TmTypeStop_C = 0,TmTypeStop_D = 0, TmTypeStop_E = 0,TmTypeStop_F = 0,TmTypeStop_G = 0  where TmTypeCaption  = ? and tmClassId = ? and  cono = ?";
+                    myupdate = "update tmtype  set TmTypeStop = 0,TmTypeStop_B = 0,TmTypeStop_C = 0,TmTypeStop_D = 0, TmTypeStop_E = 0,TmTypeStop_F = 0,TmTypeStop_G = 0  where TmTypeCaption  = ? and tmClassId = ? and  cono = ?";
                     AStop = "0";
                     TmPl = TmPl.Substring(1);
                     break;
             }
-            if (mypl == "")
+            if (myupdate == "")
             {
                 // The value is discarded. This parse is the only check that keeps a non-numeric
                 // TmPl out of the concatenated SQL.
@@ -801,24 +798,24 @@ public partial class adminZ_MWebLh_PlLM : System.Web.UI.Page
                 //和更改
                 if (lPlAValue == "0")
                 {
-                    mypl = "update tmtype  set " + mysql + " where TmTypeCaption  = ? and tmClassId = ? and  cono = ?";
+                    myupdate = "update tmtype  set " + mysql + " where TmTypeCaption  = ? and tmClassId = ? and  cono = ?";
                 }
                 else
                 {
-                    mypl = "update tmtype  set " + updatepl + " =" + TmPl + "  where TmTypeCaption  = ? and tmClassId = ? and  cono = ?";
+                    myupdate = "update tmtype  set " + updatecolumn + " =" + TmPl + "  where TmTypeCaption  = ? and tmClassId = ? and  cono = ?";
                 }
             }
 
-            myCommand = new OleDbCommand(mypl, myConnection);
+            myCommand = new OleDbCommand(myupdate, myConnection);
             myCommand.Parameters.AddWithValue("@TmTypeCaption", TmCaption);
             myCommand.Parameters.AddWithValue("@tmClassId", tmClassId);
             myCommand.Parameters.AddWithValue("@cono", Convert.ToString(Session["CoNo"]));
             if (myCommand.ExecuteNonQuery() > 0)
             {
                 // The step is the one tmplshow uses: 0.1 for classes 25, 38, 39 and 43 to 48, else 1.
-                TmTypeStopStr = Array.IndexOf(new string[] { "25", "38", "39", "43", "44", "45", "46", "47", "48" }, tmClassId) >= 0 ? "0.1" : "1";
+                ldecimal = Array.IndexOf(new string[] { "25", "38", "39", "43", "44", "45", "46", "47", "48" }, tmClassId) >= 0 ? "0.1" : "1";
 
-                plValueBrowse(AdminLevel, TmCaption + "A", AStop, TmPl, TmTypeStopStr);
+                plValueBrowse(AdminLevel, TmCaption + "A", AStop, TmPl, ldecimal);
             }
 
             return true;
@@ -839,11 +836,11 @@ public partial class adminZ_MWebLh_PlLM : System.Web.UI.Page
     {
         try
         {
-            string updatepl, mysql;
+            string updatecolumn, mysql;
             OleDbCommand myCommand;
-            string mypl;
+            string myupdate;
 
-            updatepl = "TmTypePl";
+            updatecolumn = "TmTypePl";
 
             mysql = "";
 
@@ -851,13 +848,13 @@ public partial class adminZ_MWebLh_PlLM : System.Web.UI.Page
             switch (vTmType)
             {
                 case "LA":
-                    updatepl = "TmTypePl";
+                    updatecolumn = "TmTypePl";
                     // Tier LA is the base. Each other tier is written as base plus that tier's
                     // offset label. Example: TmPl 40 with a C offset of 2 gives TmTypePl_c = 42.
                     mysql = "TmTypePl =" + TmPl + ",TmTypePl_b =" + TmPl + "+(" + lPlBValue + "),TmTypePl_c =" + TmPl + "+(" + lPlCValue + "),TmTypePl_d =" + TmPl + "+(" + lPlDValue + "),TmTypePl_e =" + TmPl + "+(" + lPlEValue + "),TmTypePl_f =" + TmPl + "+(" + lPlFValue + "),TmTypePl_g =" + TmPl + "+(" + lPlGValue + ") ";
                     break;
                 case "LB":
-                    updatepl = "TmTypePl_b";
+                    updatecolumn = "TmTypePl_b";
                     // For any tier other than LA, the entered value counts as that tier's odds.
                     // The base is the value minus that tier's offset, and every other tier moves
                     // by the difference of offsets. Example for LB with TmPl 40, B offset 1.5 and
@@ -865,32 +862,31 @@ public partial class adminZ_MWebLh_PlLM : System.Web.UI.Page
                     mysql = "TmTypePl =" + TmPl + "-(" + lPlBValue + "),TmTypePl_b =" + TmPl + "+(" + lPlBValue + "-" + lPlBValue + "),TmTypePl_c =" + TmPl + "+(" + lPlCValue + "-" + lPlBValue + "),TmTypePl_d =" + TmPl + "+(" + lPlDValue + "-" + lPlBValue + "),TmTypePl_E =" + TmPl + "+(" + lPlEValue + "-" + lPlBValue + "),TmTypePl_F =" + TmPl + "+(" + lPlFValue + "-" + lPlBValue + "),TmTypePl_G =" + TmPl + "+(" + lPlGValue + "-" + lPlBValue + ") ";
                     break;
                 case "LC":
-                    updatepl = "TmTypePl_c";
+                    updatecolumn = "TmTypePl_c";
                     mysql = "TmTypePl =" + TmPl + "-(" + lPlCValue + "),TmTypePl_b =" + TmPl + "+(" + lPlBValue + "-" + lPlCValue + "),TmTypePl_c =" + TmPl + "+(" + lPlCValue + "-" + lPlCValue + "),TmTypePl_d =" + TmPl + "+(" + lPlDValue + "-" + lPlCValue + "),TmTypePl_E =" + TmPl + "+(" + lPlEValue + "-" + lPlCValue + "),TmTypePl_F =" + TmPl + "+(" + lPlFValue + "-" + lPlCValue + "),TmTypePl_G =" + TmPl + "+(" + lPlGValue + "-" + lPlCValue + ") ";
                     break;
                 case "LD":
-                    updatepl = "TmTypePl_d";
+                    updatecolumn = "TmTypePl_d";
                     mysql = "TmTypePl =" + TmPl + "-(" + lPlDValue + "),TmTypePl_b =" + TmPl + "+(" + lPlBValue + "-" + lPlDValue + "),TmTypePl_c =" + TmPl + "+(" + lPlCValue + "-" + lPlDValue + "),TmTypePl_d =" + TmPl + "+(" + lPlDValue + "-" + lPlDValue + "),TmTypePl_E =" + TmPl + "+(" + lPlEValue + "-" + lPlDValue + "),TmTypePl_F =" + TmPl + "+(" + lPlFValue + "-" + lPlDValue + "),TmTypePl_G =" + TmPl + "+(" + lPlGValue + "-" + lPlDValue + ") ";
                     break;
                 case "LE":
-                    updatepl = "TmTypePl_E";
+                    updatecolumn = "TmTypePl_E";
                     mysql = "TmTypePl =" + TmPl + "-(" + lPlEValue + "),TmTypePl_b =" + TmPl + "+(" + lPlBValue + "-" + lPlEValue + "),TmTypePl_c =" + TmPl + "+(" + lPlCValue + "-" + lPlEValue + "),TmTypePl_d =" + TmPl + "+(" + lPlDValue + "-" + lPlEValue + "),TmTypePl_E =" + TmPl + "+(" + lPlEValue + "-" + lPlEValue + "),TmTypePl_F =" + TmPl + "+(" + lPlFValue + "-" + lPlEValue + "),TmTypePl_G =" + TmPl + "+(" + lPlGValue + "-" + lPlEValue + ") ";
                     break;
                 case "LF":
-                    updatepl = "TmTypePl_F";
+                    updatecolumn = "TmTypePl_F";
                     mysql = "TmTypePl =" + TmPl + "-(" + lPlFValue + "),TmTypePl_b =" + TmPl + "+(" + lPlBValue + "-" + lPlFValue + "),TmTypePl_c =" + TmPl + "+(" + lPlCValue + "-" + lPlFValue + "),TmTypePl_d =" + TmPl + "+(" + lPlDValue + "-" + lPlFValue + "),TmTypePl_E =" + TmPl + "+(" + lPlEValue + "-" + lPlFValue + "),TmTypePl_F =" + TmPl + "+(" + lPlFValue + "-" + lPlFValue + "),TmTypePl_G =" + TmPl + "+(" + lPlGValue + "-" + lPlFValue + ") ";
                     break;
                 case "LG":
-                    updatepl = "TmTypePl_G";
+                    updatecolumn = "TmTypePl_G";
                     mysql = "TmTypePl =" + TmPl + "-(" + lPlGValue + "),TmTypePl_b =" + TmPl + "+(" + lPlBValue + "-" + lPlGValue + "),TmTypePl_c =" + TmPl + "+(" + lPlCValue + "-" + lPlGValue + "),TmTypePl_d =" + TmPl + "+(" + lPlDValue + "-" + lPlGValue + "),TmTypePl_E =" + TmPl + "+(" + lPlEValue + "-" + lPlGValue + "),TmTypePl_F =" + TmPl + "+(" + lPlFValue + "-" + lPlGValue + "),TmTypePl_G =" + TmPl + "+(" + lPlGValue + "-" + lPlGValue + ") ";
                     break;
             }
 
             //判断A，关闭A以下级数 开启同上
-            mypl = "";
+            myupdate = "";
             
             string AStop;
-            string TmTypeStopStr;
 
             AStop = "0";
             // A leading "A" suspends the type on every tier and a leading "B" reopens it, either
@@ -900,17 +896,17 @@ public partial class adminZ_MWebLh_PlLM : System.Web.UI.Page
             switch (TmPl.Substring(0, 1).ToUpper())
             {
                 case "A":
-                     mypl = "update tmtype  set TmTypeStop = 1,TmTypeStop_B = 1,TmTypeStop_C = 1,TmTypeStop_D = 1, TmTypeStop_E = 1,TmTypeStop_F = 1,TmTypeStop_G = 1  where TmTypeCaption  = ? and tmClassId = ? and  cono = ?";
+                     myupdate = "update tmtype  set TmTypeStop = 1,TmTypeStop_B = 1,TmTypeStop_C = 1,TmTypeStop_D = 1, TmTypeStop_E = 1,TmTypeStop_F = 1,TmTypeStop_G = 1  where TmTypeCaption  = ? and tmClassId = ? and  cono = ?";
                      AStop = "1";
                      TmPl = TmPl.Substring(1);
                     break;
                 case "B":
-                    mypl = "update tmtype  set TmTypeStop = 0,TmTypeStop_B = 0,TmTypeStop_C = 0,TmTypeStop_D = 0, TmTypeStop_E = 0,TmTypeStop_F = 0,TmTypeStop_G = 0  where TmTypeCaption  = ? and tmClassId = ? and  cono = ?";
+                    myupdate = "update tmtype  set TmTypeStop = 0,TmTypeStop_B = 0,TmTypeStop_C = 0,TmTypeStop_D = 0, TmTypeStop_E = 0,TmTypeStop_F = 0,TmTypeStop_G = 0  where TmTypeCaption  = ? and tmClassId = ? and  cono = ?";
                     AStop = "0";
                     TmPl = TmPl.Substring(1);
                     break;
             }
-            if (mypl == "")
+            if (myupdate == "")
             {
                 // The result is discarded on purpose. It lets only a signed decimal with a dot,
                 // read in invariant culture, go on to be spliced into the SQL. Anything else
@@ -919,17 +915,17 @@ public partial class adminZ_MWebLh_PlLM : System.Web.UI.Page
                 //和更改
                 if (lPlAValue == "0")
                 {
-                    mypl = "update tmtype  set " + mysql + " where TmTypeCaption  = ? and tmClassId = ? and  cono = ?";
+                    myupdate = "update tmtype  set " + mysql + " where TmTypeCaption  = ? and tmClassId = ? and  cono = ?";
                 }
                 else
                 {
-                    mypl = "update tmtype  set " + updatepl + " =" + TmPl + "  where TmTypeCaption  = ? and tmClassId = ? and  cono = ?";
+                    myupdate = "update tmtype  set " + updatecolumn + " =" + TmPl + "  where TmTypeCaption  = ? and tmClassId = ? and  cono = ?";
                 }
             }
 
             // The positional ? parameters are matched by order, not by name. Caption, class and
             // company must be added in the order of the WHERE clause.
-            myCommand = new OleDbCommand(mypl, myConnection);
+            myCommand = new OleDbCommand(myupdate, myConnection);
             myCommand.Parameters.AddWithValue("@TmTypeCaption", TmCaption);
             myCommand.Parameters.AddWithValue("@tmClassId", tmClassId);
             myCommand.Parameters.AddWithValue("@cono", Convert.ToString(Session["CoNo"]));
@@ -937,7 +933,6 @@ public partial class adminZ_MWebLh_PlLM : System.Web.UI.Page
             // leaves the old display.
             if (myCommand.ExecuteNonQuery() > 0)
             {
-                TmTypeStopStr = "1";
 
                 string ldecimal;
 
