@@ -403,10 +403,10 @@ public class adminZ_MWebLh_WebSetup_PlYxWs : global::System.Web.UI.Page, System.
 
             string lSubShow = Session["SubShow"].ToString();
 
-            ClsDataManage ds = new 
+            ClsDataManage dataManage = new 
                 ClsDataManage(Application["TimeZone"].ToString());
 
-            ds.SetMyConnection = myConnection;
+            dataManage.SetMyConnection = myConnection;
 
             // The class_id LIKE prefix limits the totals to the session's own branch and
             // everything below it.
@@ -418,16 +418,15 @@ public class adminZ_MWebLh_WebSetup_PlYxWs : global::System.Web.UI.Page, System.
 
             DataSet ObjDataset = new System.Data.DataSet();
 
-            ds.GetDataSet(this.Page, ref ObjDataset, strSql);
+            dataManage.GetDataSet(this.Page, ref ObjDataset, strSql);
 
             String AdminLevel = Session["AdminLevel"].ToString();
 
             for (int i = 0; i < ObjDataset.Tables[0].Rows.Count; i++) 
             {
-                int ivRow = i;
 
                 System.Data.DataRow vtitleRow = 
-                    ObjDataset.Tables[0].Rows[ivRow];
+                    ObjDataset.Tables[0].Rows[i];
 
                 tmjeshow(AdminLevel, vtitleRow["TmTypeCaption"].ToString(), 
                     vtitleRow["tmje"].ToString(), 
@@ -461,14 +460,14 @@ public class adminZ_MWebLh_WebSetup_PlYxWs : global::System.Web.UI.Page, System.
     /// </summary>
     private void PlDiffShow() 
     {
-        string ser = "tmClassId ='19' or tmClassId ='24' ";
+        string sqlWhere = "tmClassId ='19' or tmClassId ='24' ";
 
         String strSql = "SELECT  " +
             "SysId, TmClassId, TmClassName,  CoNo, TmSetupAuto, TmJe," +
             "Round(TmPlB,3) as TmPlB,Round(TmPlC,3) as TmPlC,Round(TmPlD,3)"
             + " as TmPlD,Round(TmPlE,3) as TmPlE,Round(TmPlF,3) as TmPlF,"
             + "Round(TmPlG,3) as TmPlG  " +
-            "FROM tmplsetupauto where (" + ser + ") and CoNo = ?  Order by TmClassId ";
+            "FROM tmplsetupauto where (" + sqlWhere + ") and CoNo = ?  Order by TmClassId ";
 
         OleDbCommand myCommand = new 
             System.Data.OleDb.OleDbCommand(strSql, myConnection);
@@ -692,7 +691,6 @@ public class adminZ_MWebLh_WebSetup_PlYxWs : global::System.Web.UI.Page, System.
                     decimal.Parse(myReader["TmTypePl"].ToString()).ToString("0.###"),
                     vtmClassTypePl);
 
-                string vTmTypeId = myReader["TmTypeId"].ToString();
 
                 // Only class 19 has TmNo cells, so other classes skip this lookup.
                 if (tmClassId == "19") 
@@ -876,9 +874,9 @@ public class adminZ_MWebLh_WebSetup_PlYxWs : global::System.Web.UI.Page, System.
 
             String ltmpstr;
 
-            String vLTmpType;
+            String vTmCaption;
             
-            String vSaveTmp;
+            String vTmPl;
 
             String lPlAValue = "";
 
@@ -897,15 +895,15 @@ public class adminZ_MWebLh_WebSetup_PlYxWs : global::System.Web.UI.Page, System.
             // WagerTxt carries entries separated by "#". Each entry has the form
             // "class@type$value;type$value;...". Empty pieces from leading, trailing or doubled
             // separators are skipped.
-            sAtmp = (WagerTxt.Value).Split(char.Parse("#"));
+            sAtmp = WagerTxt.Value.Split('#');
 
             lclass = "";
 
             ltmpstr = "";
 
-            vLTmpType = "0";
+            vTmCaption = "0";
 
-            vSaveTmp = "";
+            vTmPl = "";
 
             // Page_Load closes the shared connection before this event runs, so it has to be
             // opened again here.
@@ -914,7 +912,7 @@ public class adminZ_MWebLh_WebSetup_PlYxWs : global::System.Web.UI.Page, System.
             myConnection.Open();
             // The ltype query value is passed on as the tier code (LA to LG) that picks which
             // columns get updated.
-            string vtmClassId = Request.QueryString["ltype"].ToString();
+            string vTmType = Request.QueryString["ltype"].ToString();
 
             foreach (string tmp in sAtmp) 
             {
@@ -976,35 +974,35 @@ public class adminZ_MWebLh_WebSetup_PlYxWs : global::System.Web.UI.Page, System.
 
                     ltmpstr = tmp.Substring(tmp.IndexOf("@") + 1);
 
-                    sDtmp = ltmpstr.Split(char.Parse(";"));
+                    sDtmp = ltmpstr.Split(';');
 
                     foreach (string tmp1 in sDtmp) 
                     {
                         if (tmp1 != "") 
                         {
-                            vLTmpType = tmp1.Substring(0, tmp1.IndexOf("$"));
+                            vTmCaption = tmp1.Substring(0, tmp1.IndexOf("$"));
 
-                            vSaveTmp = tmp1.Substring(tmp1.IndexOf("$") + 1);
+                            vTmPl = tmp1.Substring(tmp1.IndexOf("$") + 1);
 
                             // The types "sx6yA" and "sx6nA" go to the TmTypePlA columns as
                             // captions "sx6y" and "sx6n". They never use the linked differences.
-                            switch (vLTmpType) 
+                            switch (vTmCaption) 
                             {
                                 case "sx6yA":
                                     lSaved &= TmplUpdateA(AdminLevel, lclass, 
-                                        "sx6y", vtmClassId, vSaveTmp, 
+                                        "sx6y", vTmType, vTmPl, 
                                         "0", "0", "0", "0", "0", "0", "0");
                                     break;
 
                                 case "sx6nA":
                                     lSaved &= TmplUpdateA(AdminLevel, lclass, "sx6n", 
-                                        vtmClassId, vSaveTmp, "0", "0", 
+                                        vTmType, vTmPl, "0", "0", 
                                         "0", "0", "0", "0", "0");
                                     break;
 
                                 default:
-                                    lSaved &= TmplUpdate(AdminLevel, lclass, vLTmpType, 
-                                        vtmClassId, vSaveTmp, lPlAValue, 
+                                    lSaved &= TmplUpdate(AdminLevel, lclass, vTmCaption, 
+                                        vTmType, vTmPl, lPlAValue, 
                                         lPlBValue, lPlCValue, lPlDValue, 
                                         lPlEValue, lPlFValue, lPlGValue);
                                     break;
@@ -1197,9 +1195,9 @@ public class adminZ_MWebLh_WebSetup_PlYxWs : global::System.Web.UI.Page, System.
                     break;
             }
 
-            String saveCaption = "";
+            String saveSql = "";
 
-            String saveType = "0";
+            String saveStop = "0";
 
             // "A" suspends and "B" reopens, exactly as in TmplUpdate. These statements reset the
             // stop flags on the tmtype row, not on the A columns.
@@ -1207,7 +1205,7 @@ public class adminZ_MWebLh_WebSetup_PlYxWs : global::System.Web.UI.Page, System.
             {
                 case "A":
 
-                    saveCaption = "update tmtype "
+                    saveSql = "update tmtype "
                         + " set TmTypeStop = 1,TmTypeStop_B = 1"
                         + ",TmTypeStop_C = 1,TmTypeStop_D = 1,"
                         + " TmTypeStop_E = 1,TmTypeStop_F = 1,TmTypeStop_G = 1"
@@ -1215,7 +1213,7 @@ public class adminZ_MWebLh_WebSetup_PlYxWs : global::System.Web.UI.Page, System.
                         + " where TmTypeCaption  = ? and tmClassId = ? and "
                         + " cono = ?";
 
-                    saveType = "1";
+                    saveStop = "1";
 
                     TmPl = TmPl.Substring(1);
 
@@ -1223,7 +1221,7 @@ public class adminZ_MWebLh_WebSetup_PlYxWs : global::System.Web.UI.Page, System.
 
                 case "B":
 
-                    saveCaption = "update tmtype "
+                    saveSql = "update tmtype "
                         + " set TmTypeStop = 0,TmTypeStop_B = 0"
                         + ",TmTypeStop_C = 0,TmTypeStop_D = 0,"
                         + " TmTypeStop_E = 0,TmTypeStop_F = 0,TmTypeStop_G = 0"
@@ -1231,7 +1229,7 @@ public class adminZ_MWebLh_WebSetup_PlYxWs : global::System.Web.UI.Page, System.
                         + " where TmTypeCaption  = ? and tmClassId = ? and "
                         + " cono = ?";
 
-                    saveType = "0";
+                    saveStop = "0";
 
                     TmPl = TmPl.Substring(1);
 
@@ -1248,7 +1246,7 @@ public class adminZ_MWebLh_WebSetup_PlYxWs : global::System.Web.UI.Page, System.
 
                     if (lPlAValue == "0") 
                     {
-                        saveCaption = "update tmtype "
+                        saveSql = "update tmtype "
                             + " set " + upstr + " where TmTypeCaption  = ?"
                             + " and tmClassId = ? and "
                             + " cono = ?";
@@ -1256,7 +1254,7 @@ public class adminZ_MWebLh_WebSetup_PlYxWs : global::System.Web.UI.Page, System.
                     } 
                     else 
                     {
-                        saveCaption = "update tmtype "
+                        saveSql = "update tmtype "
                             + " set " + TmTypePl + " ="
                             + sqlstr + "  where TmTypeCaption  = ?"
                             + " and tmClassId = ? and "
@@ -1267,7 +1265,7 @@ public class adminZ_MWebLh_WebSetup_PlYxWs : global::System.Web.UI.Page, System.
             }
 
             OleDbCommand myCommand = 
-                new OleDbCommand(saveCaption, myConnection);
+                new OleDbCommand(saveSql, myConnection);
 
             myCommand.Parameters.AddWithValue("?", TmCaption);
             myCommand.Parameters.AddWithValue("?", tmClassId);
@@ -1280,7 +1278,7 @@ public class adminZ_MWebLh_WebSetup_PlYxWs : global::System.Web.UI.Page, System.
                 // The target cell ID is "TS" plus the caption plus "A", so the page must contain
                 // such a cell for these captions.
                 plValueBrowse(AdminLevel, TmCaption + "A", 
-                    saveType, TmPl, vClassTypePl);
+                    saveStop, TmPl, vClassTypePl);
             }
 
             return true;
@@ -1452,12 +1450,12 @@ public class adminZ_MWebLh_WebSetup_PlYxWs : global::System.Web.UI.Page, System.
                     break;
             }
 
-            String saveCaption = "";
+            String saveSql = "";
 
-            // Suspend ("A") and reopen ("B") edits carry no odds, so saveType starts at "0" and is
+            // Suspend ("A") and reopen ("B") edits carry no odds, so saveStop starts at "0" and is
             // only set to "1" when suspending; plValueBrowse uses it to pick the stopped or normal
             // style.
-            String saveType = "0";
+            String saveStop = "0";
 
             // The first character of TmPl selects the action. "A" suspends the group for every
             // tier, "B" reopens it, and anything else is treated as a new odds value. An empty
@@ -1466,7 +1464,7 @@ public class adminZ_MWebLh_WebSetup_PlYxWs : global::System.Web.UI.Page, System.
             {
                 case "A":
 
-                    saveCaption = "update tmtype "
+                    saveSql = "update tmtype "
                         + " set TmTypeStop = 1,TmTypeStop_B = 1"
                         + ",TmTypeStop_C = 1,TmTypeStop_D = 1,"
                         + " TmTypeStop_E = 1,TmTypeStop_F = 1,TmTypeStop_G = 1"
@@ -1474,7 +1472,7 @@ public class adminZ_MWebLh_WebSetup_PlYxWs : global::System.Web.UI.Page, System.
                         + " where TmTypeCaption  = ? and tmClassId = ? and "
                         + " cono = ?";
 
-                    saveType = "1";
+                    saveStop = "1";
 
                     // The leading flag letter is stripped so that the redrawn cell shows only what
                     // follows it.
@@ -1484,7 +1482,7 @@ public class adminZ_MWebLh_WebSetup_PlYxWs : global::System.Web.UI.Page, System.
 
                 case "B":
 
-                    saveCaption = "update tmtype "
+                    saveSql = "update tmtype "
                         + " set TmTypeStop = 0,TmTypeStop_B = 0"
                         + ",TmTypeStop_C = 0,TmTypeStop_D = 0,"
                         + " TmTypeStop_E = 0,TmTypeStop_F = 0,TmTypeStop_G = 0"
@@ -1492,7 +1490,7 @@ public class adminZ_MWebLh_WebSetup_PlYxWs : global::System.Web.UI.Page, System.
                         + " where TmTypeCaption  = ? and tmClassId = ? and "
                         + " cono = ?";
 
-                    saveType = "0";
+                    saveStop = "0";
 
                     TmPl = TmPl.Substring(1);
 
@@ -1514,7 +1512,7 @@ public class adminZ_MWebLh_WebSetup_PlYxWs : global::System.Web.UI.Page, System.
                     // column changes.
                     if (lPlAValue == "0") 
                     {
-                        saveCaption = "update tmtype "
+                        saveSql = "update tmtype "
                             + " set " + upstr + " where TmTypeCaption  = ?"
                             + " and tmClassId = ? and "
                             + " cono = ?";
@@ -1522,7 +1520,7 @@ public class adminZ_MWebLh_WebSetup_PlYxWs : global::System.Web.UI.Page, System.
                     } 
                     else 
                     {
-                        saveCaption = "update tmtype "
+                        saveSql = "update tmtype "
                             + " set " + TmTypePl + " ="
                             + sqlstr + "  where TmTypeCaption  = ?"
                             + " and tmClassId = ? and "
@@ -1533,7 +1531,7 @@ public class adminZ_MWebLh_WebSetup_PlYxWs : global::System.Web.UI.Page, System.
             }
 
             OleDbCommand myCommand = 
-                new OleDbCommand(saveCaption, myConnection);
+                new OleDbCommand(saveSql, myConnection);
 
             // The OLE DB placeholders are positional, so the parameters must be added in the order
             // caption, class, CoNo to match the WHERE clause.
@@ -1555,7 +1553,7 @@ public class adminZ_MWebLh_WebSetup_PlYxWs : global::System.Web.UI.Page, System.
                 }
 
                 plValueBrowse(AdminLevel, TmCaption, 
-                    saveType, TmPl, vClassTypePl);
+                    saveStop, TmPl, vClassTypePl);
             }
 
             return true;
